@@ -1,0 +1,17 @@
+/*
+ * An empty view model class with only a parameterless constructor.
+ */
+using Xamarin.Forms;
+using TorleTec.Services;
+using TorleTec.Models;
+
+namespace TorleTec.Service
+{
+    public class AlertsViewModel
+    {
+        public AlertsViewModel()
+        {
+
+        }
+    }
+}

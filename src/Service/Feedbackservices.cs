@@ -1,0 +1,113 @@
+/*
+ * Posts user feedback to the SendFeedback endpoint with the bearer token from the stored
+ * authorization data, and sends the details both as query parameters and as a JSON body. One
+ * overload takes a full FeedbackRequest; the other takes only a comment and fills the user id from
+ * the stored organization details. Both swallow any exception and return null; otherwise they
+ * return the raw response body whatever its status.
+ */
+using System;
+using System.Text;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Newtonsoft.Json;
+
+using Xamarin.Forms;
+using TorleTec.Services;
+using TorleTec.Models;
+using Plugin.DeviceInfo;
+using XLabs.Forms;
+
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using TorleTec.Validations;
+using System.Security;
+
+
+
+
+namespace TorleTec.Service
+{
+    public class Feedbackservices
+    {
+        HttpClient client;
+        /// <summary>
+        /// Both objects are read from Application.Current.Properties when the service is created,
+        /// so those keys must be set first; AccessToken is read from the captured object on each
+        /// call.
+        /// </summary>
+        Auth_Prop authprop = (Auth_Prop)Application.Current.Properties["authorizationdata"];
+        organization_info data = (organization_info)Application.Current.Properties["organizationdetails"];
+
+
+        public Feedbackservices()
+        {
+            client = new HttpClient();
+            // A response over 256000 bytes makes the call throw, and the catch turns that into a
+            // null result.
+            client.MaxResponseContentBufferSize = 256000;
+
+        }
+        public async Task<string> SendFeedback(FeedbackRequest data)
+        {
+            try
+            {
+                var Feedbackdata = new FeedbackRequest();
+                Feedbackdata.Message = data.Message;
+                Feedbackdata.UserId = data.UserId;
+                Feedbackdata.version = data.version;
+                Feedbackdata.webpage = data.webpage;
+                string accesToken = "";
+
+                var json = JsonConvert.SerializeObject(Feedbackdata);
+
+                // Only the message is escaped, so "a&b" becomes "a%26b"; webpage, version and user
+                // id are inserted as they are.
+                var uri = string.Format("{0}webapi/api/core/MobileApp/SendFeedback?webpage={1}&version={2}&comment={3}&userId={4}", Constants.RestUrl, data.webpage, data.version, Uri.EscapeDataString(data.Message ?? ""), data.UserId);
+                // Accept.Add appends to the shared client's headers on every call, while
+                // Authorization is replaced each time.
+                client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                accesToken = authprop.AccessToken;
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+
+                var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
+                return resultstr;
+            }
+            catch (Exception ex)
+            {
+
+            }
+
+            return null;
+
+        }
+        public async Task<string> SendFeedback(string Comment)
+        {
+            try
+            {
+                string accesToken = "";
+
+                // Serializing a bare string gives a JSON string literal, so hi is sent as "hi"
+                // with the quotes.
+                var json = JsonConvert.SerializeObject(Comment);
+
+                var uri = string.Format("{0}webapi/api/core/MobileApp/SendFeedback?webpage={1}&version={2}&comment={3}&userId={4}", Constants.RestUrl, "","", Uri.EscapeDataString(Comment ?? ""), data.UserId);
+                client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                accesToken = authprop.AccessToken;
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+
+                var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
+                return resultstr;
+            }
+            catch (Exception ex)
+            {
+
+            }
+
+            return null;
+
+        }
+    }
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using TorleTec.ViewModels;
+using TorleTec.Models;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TorleTec.View
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class Login : ContentPage
+    {
+        Auth_Prop en;
+        MainPageViewModel MpV;  
+
+        public Login()
+        {
+            MpV = new MainPageViewModel();
+            InitializeComponent();
+            if (Application.Current.Properties.ContainsKey("Is_Rem"))
+            {
+                Toggle.IsToggled = Convert.ToBoolean(Application.Current.Properties["Is_Rem"]);
+                if (Toggle.IsToggled)
+                {
+                    Username.Text = Application.Current.Properties["UserName"].ToString();
+                    Password.Text = Application.Current.Properties["Password"].ToString();
+                }
+                else {
+                    Username.Text = "";
+                    Password.Text = "";
+                }
+            }
+            else {
+                Username.Text = "";
+                Password.Text = "";
+                Toggle.IsToggled = false;
+            }
+            BindingContext = new MainPageViewModel
+            {
+                CurrentPage = this
+            };
+            Entry myEntry = new Entry();
+            myEntry.SetBinding(BoxView.ColorProperty, new Binding("BackgroundColorProperty", source: this));
+            Myindicator.IsRunning = false;
+                        var lbl = new Label { TranslationX = 10, TranslationY = 10 } ;
+        }
+        void ToolbarClicked(object sender, System.EventArgs e)
+        {
+           
+            
+        }
+
+        async void LoginButton_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                Myindicator.IsRunning = true;
+
+                if (Username.Text == string.Empty)
+                {
+                    await DisplayAlert(MpV.Validation_Alert, MpV.Validation_User, MpV.Validation_Ok, MpV.Validation_Cancel);
+                    return;
+                }
+                if (Password.Text == string.Empty)
+                {
+                    await DisplayAlert(MpV.Validation_Alert, MpV.Validation_Pass, MpV.Validation_Ok, MpV.Validation_Cancel);
+                    return;
+                }
+                TorleTecWebService spentWebService = new TorleTecWebService();
+                Auth_Prop auth_Prop = new Auth_Prop();
+                auth_Prop.UserName = Username.Text;
+                auth_Prop.password = Password.Text;
+                auth_Prop.UseRefreshToken = false;
+
+                Auth_Prop en = await spentWebService.Loginme(auth_Prop);
+                if (string.IsNullOrEmpty(en.error))
+                {
+                    OrganizationWebService organizationWebService = new OrganizationWebService();
+                    await organizationWebService.GetOrganizationdata();
+                    OrdersCountResponse response = new OrdersCountResponse();
+                    await organizationWebService.GetOrderCounts(response);
+                    Service.NotificationWebService notificationworkservice = new Service.NotificationWebService();
+                    GetMessageListTaskAsync_Response noficationresponse = await notificationworkservice.GetMessageListTaskAsync();
+                    Application.Current.Properties["alerts and news"] = noficationresponse;
+                    organization_info ooorganizationinfo = ((organization_info)Application.Current.Properties["organizationdetails"]);
+
+                   Application.Current.MainPage = new MainPage();
+                    Application.Current.Properties["UserName"] = Username.Text;
+                    Application.Current.Properties["Password"] = Password.Text;
+                    Application.Current.Properties["Is_Rem"] = Toggle.IsToggled;
+                }
+
+                else
+                {
+                    await DisplayAlert("", en.error_description, MpV.Validation_Ok);
+                    
+                }
+            }
+            catch (Exception )
+            {
+
+            }
+            finally
+            {
+                Myindicator.IsRunning = false;
+            }
+        }
+
+        public bool IsCurrentlyLogin()
+        {
+
+            try
+            {
+                if (Application.Current.Properties.ContainsKey("authorizationdata"))
+                {
+                    if (((Auth_Prop)Application.Current.Properties["authorizationdata"]).LoggedIn)
+                        return true;
+                    else
+                        return false;
+                }
+                else
+                    return false;
+            }
+            catch (Exception)
+            {
+                return false;
+
+            }
+        }
+
+        async void ToggleClicked(object sender, ToggledEventArgs e)
+        {
+            if (IsCurrentlyLogin())
+            {
+                Auth_Prop auth_Prop = (Auth_Prop)Application.Current.Properties["authorizationdata"];
+                Auth_Prop authObj = new Auth_Prop();
+
+                Auth_Prop responseObj = new Auth_Prop
+                {
+
+                    UserName = auth_Prop.UserName,
+                    password = auth_Prop.password,
+                    RefreshToken = auth_Prop.RefreshToken
+                };
+                if (auth_Prop.UseRefreshToken)
+                    Application.Current.Properties["response"] = responseObj;
+                else
+                {
+                    Application.Current.Properties.Remove("response");
+                    if (!IsCurrentlyLogin())
+                    {
+                        auth_Prop.UserName = "";
+                        auth_Prop.password = "";
+
+                    }
+
+                }
+            }
+        }
+
+        async void PassowordHint_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                Myindicator.IsRunning = true;
+
+                if (Username.Text == string.Empty)
+                {
+                    await DisplayAlert(MpV.Validation_Alert, MpV.Validation_User, MpV.Validation_Ok, MpV.Validation_Cancel);
+                    return;
+                }
+
+                TorleTecWebService spentWebService = new TorleTecWebService();
+                Auth_Prop auth_Prop = new Auth_Prop();
+                auth_Prop.UserName = Username.Text;
+
+                await spentWebService.PasswordHint(auth_Prop);
+
+                await DisplayAlert(MpV.Validation_Alert, MpV.Validation_PasswordHint, MpV.Validation_Ok, MpV.Validation_Cancel);
+            }
+            catch (Exception )
+            {
+            }
+            finally
+            {
+                Myindicator.IsRunning = false;
+            }
+
+        }
+
+
+        async void Resetpassword_Clicked(object sender, EventArgs e)
+        {
+            if (Username.Text == string.Empty)
+            {
+                await DisplayAlert(MpV.Validation_Alert, MpV.Validation_User, MpV.Validation_Ok, MpV.Validation_Cancel);
+                return;
+            }
+            else
+            {
+                Application.Current.Properties["username"] = Username.Text;
+
+                await Navigation.PushAsync(new ForgotPass());
+                this.BackgroundColor = Color.White;
+
+            }
+        }
+
+
+    }
+}
