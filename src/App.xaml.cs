@@ -8,7 +8,6 @@ using System.Reflection;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorleTec.ViewModels;
-using TorleTec.Services;
 
 using TorleTec.Models;
 using Plugin.DeviceInfo;

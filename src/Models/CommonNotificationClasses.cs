@@ -9,7 +9,7 @@ namespace TorleTec.Models
         public string version { get; set; } 
         public string webpage { get; set; }
     }
-    public class Notification
+    public class PartnerHolidayList
     {
         public string HolidayDescription { get; set; }
         public string Name { get; set; }
@@ -29,5 +29,43 @@ namespace TorleTec.Models
     {
         public string Status { get; set; }
         public string UserId { get; set; }
+    }
+
+    public class Notification_setting
+    {
+        public int SubscriptionType { get; set; }
+        public string Description { get; set; }
+        public bool IsEnabled { get; set; }
+    }
+
+    public class NotificationsettingList
+    {
+        public string UserId { get; set; }
+        public bool IsRead { get; set; }
+    }
+
+    public class GetMessagesRequest
+    {
+        public string UserId { get; set; }
+        public int PageSize { get; set; }
+        public int PageNumber { get; set; }
+    }
+
+    public class GetMessagesResponse
+    {
+        public int MessageId { get; set; }
+        public string Subject { get; set; }
+        public string Message { get; set; }
+        public DateTime CreatedDate { get; set; }
+        public bool IsRead { get; set; }
+    }
+
+    public class Write_Email
+    {
+        public string Name { get; set; }
+        public string WEmail { get; set; }
+        public string Organization { get; set; }
+        public string OrderNumber { get; set; }
+        public string Message { get; set; }
     }
 }

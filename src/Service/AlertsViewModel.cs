@@ -2,7 +2,6 @@
  * An empty view model class with only a parameterless constructor.
  */
 using Xamarin.Forms;
-using TorleTec.Services;
 using TorleTec.Models;
 
 namespace TorleTec.Service

@@ -13,14 +13,11 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 
 using Xamarin.Forms;
-using TorleTec.Services;
 using TorleTec.Models;
 using Plugin.DeviceInfo;
-using XLabs.Forms;
 
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using TorleTec.Validations;
 using System.Security;
 
 

@@ -15,8 +15,6 @@ using Newtonsoft.Json;
 using TorleTec.Models;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using TorleTec.Services;
-using XLabs.Forms;
 
 namespace TorleTec.Service
 {

@@ -1,15 +1,11 @@
 using System;
-using TorleTec.Helper;
-using TorleTec.Data;
 using TorleTec.ViewModels;
 using Plugin.DeviceInfo;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static TorleTec.Data.DataStore;
 using TorleTec.MenuItem;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using I18NPortable;
-using TorleTec.Localization;
 
 namespace TorleTec.View
 {
@@ -121,7 +117,7 @@ namespace TorleTec.View
             btn_Asia.TextColor = Color.FromHex("#d52b1e");
             btn_Australia.TextColor = Color.FromHex("#d52b1e");
         }
-        void IndiaClicked(System.Object sender, ItemTappedEventArgs e)
+        void IndiaClicked(System.Object sender, EventArgs e)
         {
             ResetBtnColor();
             btn_India.BackgroundColor = Color.FromHex("#d52b1e");
@@ -129,7 +125,7 @@ namespace TorleTec.View
             var Resource = new ContactUs1ViewModel(1);
             BindingContext = Resource;
         }
-        void EuropeClicked(System.Object sender, ItemTappedEventArgs e)
+        void EuropeClicked(System.Object sender, EventArgs e)
         {
             ResetBtnColor();
             btn_Europe.BackgroundColor = Color.FromHex("#d52b1e");
@@ -137,7 +133,7 @@ namespace TorleTec.View
             var Resource = new ContactUs1ViewModel(4);
             BindingContext = Resource;
         }
-        void AsiaClicked(System.Object sender, ItemTappedEventArgs e)
+        void AsiaClicked(System.Object sender, EventArgs e)
         {
             ResetBtnColor();
             btn_Asia.BackgroundColor = Color.FromHex("#d52b1e");
@@ -145,7 +141,7 @@ namespace TorleTec.View
             var Resource = new ContactUs1ViewModel(2);
             BindingContext = Resource;
         }
-        void AustraliaClicked(System.Object sender, ItemTappedEventArgs e)
+        void AustraliaClicked(System.Object sender, EventArgs e)
         {
             ResetBtnColor();
             btn_Australia.BackgroundColor = Color.FromHex("#d52b1e");

@@ -84,8 +84,8 @@ namespace TorleTec.View
 			if (SearchValue != "")
 			{
 			if (EnumFilterValue == 0) { oc.OrderNumber = SearchValue; }
-			else if (EnumFilterValue == 1) { oc.ShoppingCartId = SearchValue; }
-			else if (EnumFilterValue == 2) { oc.SalesOrderNumber = SearchValue; }
+			else if (EnumFilterValue == 1) { oc.SalesOrderNumber = SearchValue; }
+			else if (EnumFilterValue == 2) { oc.ShoppingCartId = SearchValue; }
 			else if (EnumFilterValue == 3) { oc.VendorRef = SearchValue; }
 			}
 

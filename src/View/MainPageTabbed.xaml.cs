@@ -31,6 +31,13 @@ namespace TorleTec.View
         RecenetOrders=3
     }
 
+    enum EnumCustomerOrderType
+    {
+        PendingApproval = 1,
+        SalesOrders = 2,
+        OpenOrders = 3
+    }
+
     enum Location
     {
         USA = 1,

@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;
-using TorleTec.Services;
 using TorleTec.Models;
 
 namespace TorleTec.ViewModels
