@@ -357,7 +357,7 @@ namespace TorleTec.View
 							DateTime? NewDate = response[i].OrderDate ?? DateTime.Now;
 							mylist.Add(new OrderSummaryResponse
 							{
-								Display1 = response[i].OrderNumber,
+								Display1 = response[i].SalesOrderNumber,
 								Display2 = response[i].OrderNumber.ToString(),
 								Display3 = Convert.ToDateTime(NewDate).ToString("MMM dd,yyyy"),
 								Display4 = response[i].POCtrlNo.ToString()

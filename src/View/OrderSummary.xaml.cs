@@ -355,7 +355,7 @@ namespace TorleTec.View
                             var datevalue = response[i].OrderDate == null ? DateTime.Now : response[i].OrderDate;
                             mylist.Add(new OrderSummaryResponse
                             {
-                                Display1 = response[i].OrderNumber,
+                                Display1 = response[i].SalesOrderNumber,
                                 Display2 = response[i].OrderNumber.ToString(),
                                 Display3 = Convert.ToDateTime(datevalue).ToString("MMM dd,yyyy"),
                                 Display4 = response[i].POCtrlNo.ToString(),
