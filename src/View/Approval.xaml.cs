@@ -93,9 +93,8 @@ namespace TorleTec.View
         }
         async void orderconfirmation_Clicked(object sender, EventArgs e)
         {
-            OrdernumberPocResponse OrderDetailByPOCtrlNo = (OrdernumberPocResponse)App.Current.Properties["OrderDetailByPOCtrlNo"];
             OrderconfirmationRequest Objrequest = new OrderconfirmationRequest();
-            Objrequest.ShoppingCartId = OrderDetailByPOCtrlNo.MobileOrderDetail.ShoppingCartId;
+            Objrequest.ShoppingCartId = this.orderlistresponse[0].ShoppingCartId;
             Objrequest.OrgContext = Org_Detail.OrgContext;
             var orderlistresponse = await org.GetConfirmationHtml(Objrequest);
             await Navigation.PushAsync(new OrderCnfrmPage(orderlistresponse));

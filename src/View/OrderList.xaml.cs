@@ -118,9 +118,8 @@ namespace TorleTec.View
                 }
         async void orderconfirmation_Clicked(Object sender, EventArgs e)
         {
-            OrdernumberPocResponse ONPResponse = (OrdernumberPocResponse)App.Current.Properties["OrderDetailByPOCtrlNo"];
            OrderconfirmationRequest cfm = new OrderconfirmationRequest();
-            cfm.ShoppingCartId = ONPResponse.MobileOrderDetail.ShoppingCartId;
+            cfm.ShoppingCartId = orderlistresponse[0].ShoppingCartId;
             cfm.OrgContext = Org_Detail.OrgContext;
             String sss = await org.GetConfirmationHtml(cfm);
             await Navigation.PushAsync(new OrderCnfrmPage(sss));
