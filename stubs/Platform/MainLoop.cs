@@ -20,6 +20,7 @@ namespace PhonePlatform
 
         public MainLoop()
         {
+            WebCalls.Watch();
             Ticker = new PhoneTicker(this);
             ThreadId = Environment.CurrentManagedThreadId;
         }
@@ -29,7 +30,7 @@ namespace PhonePlatform
 
         // Async void methods count themselves here; while one is awaiting, the app is not idle, unless
         // it awaits the user's answer to an action sheet.
-        bool Idle => queue.Count == 0 && !Ticker.Running && unfiredTimers == 0
+        bool Idle => queue.Count == 0 && !Ticker.Running && unfiredTimers == 0 && WebCalls.Running == 0
             && (operations == 0 || Phone.PendingSheet != null);
 
         public override void Post(SendOrPostCallback callback, object state) => queue.Add((callback, state));
@@ -105,6 +106,34 @@ namespace PhonePlatform
             lock (timers)
                 timers.Add(timer);
         }
+    }
+
+    // Counts the web calls under way, so that one the app starts without awaiting it (such as an
+    // approval) keeps the app busy until its reply has come.
+    sealed class WebCalls : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    {
+        public static int Running;
+
+        static WebCalls() => DiagnosticListener.AllListeners.Subscribe(new WebCalls());
+
+        public static void Watch() { }
+
+        public void OnNext(DiagnosticListener listener)
+        {
+            if (listener.Name == "HttpHandlerDiagnosticListener")
+                listener.Subscribe(this, name => name.StartsWith("System.Net.Http.HttpRequestOut"));
+        }
+
+        public void OnNext(KeyValuePair<string, object> value)
+        {
+            if (value.Key.EndsWith(".Start"))
+                Interlocked.Increment(ref Running);
+            else if (value.Key.EndsWith(".Stop"))
+                Interlocked.Decrement(ref Running);
+        }
+
+        public void OnCompleted() { }
+        public void OnError(Exception error) { }
     }
 
     // Drives animations in real time: while any animation runs, a 16 ms timer posts a tick to the loop.
