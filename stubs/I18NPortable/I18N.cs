@@ -78,7 +78,7 @@ namespace I18NPortable
 
         public string this[string key] => Translate(key);
 
-        public string Translate(string key)
+        string Translate(string key)
         {
             string text;
             foreach (var code in new[] { locale, fallbackLocale })
