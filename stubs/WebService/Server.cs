@@ -115,8 +115,7 @@ namespace TorleTec.WebService
                 if (!Mine(b.UserId, u)) return Forbidden();
                 var text = Field(b, b.SearchType);
                 var rows = st.OrdersOf(u.UserId).Where(o => o.RetailerId == b.RetailerId && o.OrderType == b.OrderType && Matches(o, b.SearchType, text)).OrderBy(o => o.POCtrlNo);
-                var page = b.PageSize <= 0 ? rows : rows.Skip((Math.Max(b.PageNumber, 1) - 1) * b.PageSize).Take(b.PageSize);
-                return Json(page.Select(As<OrderSummaryResponse>).ToList());
+                return Json(Page(rows, b.PageSize, b.PageNumber).Select(As<OrderSummaryResponse>).ToList());
             });
             Post<OrderListRequest>(app, st, Core + "GetOrderList", (b, u, _) =>
             {
@@ -193,8 +192,7 @@ namespace TorleTec.WebService
             {
                 if (!Mine(b.UserId, u)) return Forbidden();
                 var rows = st.Inbox.Where(m => m.UserId == u.UserId).OrderByDescending(m => m.CreatedDate).ThenByDescending(m => m.MessageId);
-                var page = b.PageSize <= 0 ? rows : rows.Skip((Math.Max(b.PageNumber, 1) - 1) * b.PageSize).Take(b.PageSize);
-                return Json(page.Select(As<GetMessagesResponse>).ToList());
+                return Json(Page(rows, b.PageSize, b.PageNumber).Select(As<GetMessagesResponse>).ToList());
             });
             app.MapGet("webapi/api/mobile/Notification/GetInboxUnReadMessageCount", (HttpContext ctx) =>
             {
@@ -280,6 +278,9 @@ namespace TorleTec.WebService
         static string Field(object o, string searchType) => SearchFields.Contains(searchType) ? o.GetType().GetProperty(searchType).GetValue(o) as string : null;
         static bool Matches(SeedOrder o, string searchType, string text) =>
             string.IsNullOrEmpty(text) || (Field(o, searchType) ?? "").Contains(text.Trim(), StringComparison.OrdinalIgnoreCase);
+        /// <summary>Page number (from 1) of the rows, size rows a page; all rows when size is not positive.</summary>
+        static IEnumerable<T> Page<T>(IEnumerable<T> rows, int size, int number) =>
+            size <= 0 ? rows : rows.Skip((Math.Max(number, 1) - 1) * size).Take(size);
         /// <summary>Copies the properties two types share (through JSON), e.g. an order into a reply row.</summary>
         static T As<T>(object o) => JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(o));
         static Dictionary<string, string> Err(string error, string description) => new() { ["error"] = error, ["error_description"] = description };
