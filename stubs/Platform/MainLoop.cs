@@ -6,6 +6,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Diagnostics.Tracing;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using Xamarin.Forms.Internals;
@@ -33,7 +34,12 @@ namespace PhonePlatform
         bool Idle => queue.Count == 0 && !Ticker.Running && unfiredTimers == 0 && WebCalls.Running == 0
             && (operations == 0 || Phone.PendingSheet != null);
 
-        public override void Post(SendOrPostCallback callback, object state) => queue.Add((callback, state));
+        public override void Post(SendOrPostCallback callback, object state)
+        {
+            queue.Add((callback, state));
+            WebCalls.Posted();
+        }
+
         public override SynchronizationContext CreateCopy() => this;
         public override void OperationStarted() => Interlocked.Increment(ref operations);
         public override void OperationCompleted() => Interlocked.Decrement(ref operations);
@@ -109,31 +115,41 @@ namespace PhonePlatform
     }
 
     // Counts the web calls under way, so that one the app starts without awaiting it (such as an
-    // approval) keeps the app busy until its reply has come.
-    sealed class WebCalls : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    // approval) keeps the app busy until its reply has come. HttpClient tells its start on the
+    // caller's thread; a reply stays counted until the thread it came on has posted the awaiting
+    // code's continuation to the loop.
+    sealed class WebCalls : EventListener
     {
         public static int Running;
-
-        static WebCalls() => DiagnosticListener.AllListeners.Subscribe(new WebCalls());
+        [ThreadStatic] static int replies;
+        static WebCalls() => new WebCalls();
 
         public static void Watch() { }
 
-        public void OnNext(DiagnosticListener listener)
+        public static void Posted()
         {
-            if (listener.Name == "HttpHandlerDiagnosticListener")
-                listener.Subscribe(this, name => name.StartsWith("System.Net.Http.HttpRequestOut"));
-        }
-
-        public void OnNext(KeyValuePair<string, object> value)
-        {
-            if (value.Key.EndsWith(".Start"))
-                Interlocked.Increment(ref Running);
-            else if (value.Key.EndsWith(".Stop"))
+            if (replies > 0)
+            {
+                replies--;
                 Interlocked.Decrement(ref Running);
+            }
         }
 
-        public void OnCompleted() { }
-        public void OnError(Exception error) { }
+        protected override void OnEventSourceCreated(EventSource source)
+        {
+            if (source.Name == "System.Net.Http")
+                EnableEvents(source, EventLevel.Informational);
+        }
+
+        protected override void OnEventWritten(EventWrittenEventArgs e)
+        {
+            if (e.EventName == "RequestStart")
+                Interlocked.Increment(ref Running);
+            else if (e.EventName == "RequestStop" && SynchronizationContext.Current is MainLoop)
+                Interlocked.Decrement(ref Running);
+            else if (e.EventName == "RequestStop")
+                replies++;
+        }
     }
 
     // Drives animations in real time: while any animation runs, a 16 ms timer posts a tick to the loop.
