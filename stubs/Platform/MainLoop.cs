@@ -31,7 +31,8 @@ namespace PhonePlatform
 
         // Async void methods count themselves here; while one is awaiting, the app is not idle, unless
         // it awaits the user's answer to an action sheet.
-        bool Idle => queue.Count == 0 && !Ticker.Running && unfiredTimers == 0 && WebCalls.Running == 0
+        // Web calls are read before the queue: a reply is posted before it stops counting.
+        bool Idle => WebCalls.Running == 0 && queue.Count == 0 && !Ticker.Running && unfiredTimers == 0
             && (operations == 0 || Phone.PendingSheet != null);
 
         public override void Post(SendOrPostCallback callback, object state)
