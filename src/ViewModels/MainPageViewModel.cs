@@ -29,7 +29,7 @@ namespace TorleTec.ViewModels
             ChangeLanguageCommand = new Command(async () =>
             {
                 var locales = I18N.Current.Languages;
-                var names = locales.Select(locale => new CultureInfo(locale).TextInfo.ToTitleCase(new CultureInfo(locale).NativeName)).ToArray();
+                var names = locales.Select(locale => new CultureInfo(locale)).Select(culture => culture.TextInfo.ToTitleCase(culture.NativeName)).ToArray();
                 var choice = await CurrentPage.DisplayActionSheet(null, Validation_Cancel, null, names);
                 var index = Array.IndexOf(names, choice);
                 if (index >= 0)

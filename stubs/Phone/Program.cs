@@ -159,10 +159,10 @@ namespace PhoneHost
         // What a web view shows: a document shipped with the app (a CustomWebView's Uri), HTML as text, or an address.
         static string WebText(WebView web)
         {
-            if (web.GetType().GetProperty("Uri")?.GetValue(web) is string name)
+            if (web is TorleTec.CustomWebView document && document.Uri != null)
             {
-                bool found = typeof(TorleTec.App).Assembly.GetManifestResourceNames().Any(resource => resource.EndsWith(name));
-                return $"{name} ({(found ? "found" : "missing")})";
+                bool found = typeof(TorleTec.App).Assembly.GetManifestResourceNames().Any(resource => resource.EndsWith(document.Uri));
+                return $"{document.Uri} ({(found ? "found" : "missing")})";
             }
             if (web.Source is HtmlWebViewSource html)
                 return Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html.Html ?? "", "<[^>]*>", " ")), @"\s+", " ").Trim();

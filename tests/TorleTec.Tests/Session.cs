@@ -61,13 +61,12 @@ namespace TorleTec.Tests
 
         public static void TapRow(string text) => Phone.TapRow(List, List.ItemsSource.Cast<object>().ElementAt(Rows.FindIndex(row => row.Contains(text))));
 
-        public static void Menu(string text)
-        {
-            var menu = (ListView)((ContentPage)((FlyoutPage)Application.Current.MainPage).Flyout).Content;
-            Phone.TapRow(menu, menu.ItemsSource.Cast<Xamarin.Forms.MenuItem>().Single(item => item.Text == text));
-        }
+        static ListView MenuList => (ListView)((ContentPage)((FlyoutPage)Application.Current.MainPage).Flyout).Content;
+        static IEnumerable<Xamarin.Forms.MenuItem> MenuItems => MenuList.ItemsSource.Cast<Xamarin.Forms.MenuItem>();
 
-        public static IList<string> MenuTexts => ((IEnumerable<Xamarin.Forms.MenuItem>)((ListView)((ContentPage)((FlyoutPage)Application.Current.MainPage).Flyout).Content).ItemsSource).Select(item => item.Text).ToList();
+        public static void Menu(string text) => Phone.TapRow(MenuList, MenuItems.Single(item => item.Text == text));
+
+        public static IList<string> MenuTexts => MenuItems.Select(item => item.Text).ToList();
 
         public static void SignIn(string user = "alice", string password = "alice123")
         {
