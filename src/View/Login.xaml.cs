@@ -86,7 +86,10 @@ namespace TorleTec.View
 
                    Application.Current.MainPage = new MainPage();
                     Application.Current.Properties["UserName"] = Username.Text;
-                    Application.Current.Properties["Password"] = Password.Text;
+                    if (Toggle.IsToggled)
+                        Application.Current.Properties["Password"] = Password.Text;
+                    else
+                        Application.Current.Properties.Remove("Password");
                     Application.Current.Properties["Is_Rem"] = Toggle.IsToggled;
                 }
 
@@ -96,9 +99,9 @@ namespace TorleTec.View
                     
                 }
             }
-            catch (Exception )
+            catch (Exception ex)
             {
-
+                await DisplayAlert("", ex.Message, MpV.Validation_Ok);
             }
             finally
             {
@@ -142,7 +145,7 @@ namespace TorleTec.View
                     password = auth_Prop.password,
                     RefreshToken = auth_Prop.RefreshToken
                 };
-                if (auth_Prop.UseRefreshToken)
+                if (e.Value)
                     Application.Current.Properties["response"] = responseObj;
                 else
                 {
@@ -174,9 +177,12 @@ namespace TorleTec.View
                 Auth_Prop auth_Prop = new Auth_Prop();
                 auth_Prop.UserName = Username.Text;
 
-                await spentWebService.PasswordHint(auth_Prop);
+                Auth_Prop en = await spentWebService.PasswordHint(auth_Prop);
 
-                await DisplayAlert(MpV.Validation_Alert, MpV.Validation_PasswordHint, MpV.Validation_Ok, MpV.Validation_Cancel);
+                if (string.IsNullOrEmpty(en.error))
+                    await DisplayAlert(MpV.Validation_Alert, MpV.Validation_PasswordHint, MpV.Validation_Ok, MpV.Validation_Cancel);
+                else
+                    await DisplayAlert(en.error, en.error_description, MpV.Validation_Ok);
             }
             catch (Exception )
             {

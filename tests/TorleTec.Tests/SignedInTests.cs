@@ -44,6 +44,7 @@ namespace TorleTec.Tests
                 Assert.NotNull(Button("Staged Orders:1"));
                 Assert.NotNull(Button("Recent Orders :2"));
                 Assert.Equal(new[] { "Home", "FAQ", "Policies", "Contact Us", "Feedback", "Help" }, MenuTexts);
+                Assert.False(Application.Current.Properties.ContainsKey("Password"));
             }
         }
 
