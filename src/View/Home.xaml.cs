@@ -172,7 +172,7 @@ namespace TorleTec.View
 				grid.Children.Add(button, 0, row);
 				Grid.SetColumnSpan(button, 6);
 
-				button.Clicked += Orders_Clicked;
+				button.Clicked += oc.MobileOrderCountList[a].HasApproval ? (EventHandler)Approval_Clicked : Orders_Clicked;
 			}
 			else if (TypeCnt == 2)
 			{
@@ -185,7 +185,7 @@ namespace TorleTec.View
 				};
 				grid.Children.Add(button, 0, row);
 				Grid.SetColumnSpan(button, 3);
-				button.Clicked += Orders_Clicked;
+				button.Clicked += oc.MobileOrderCountList[a].HasApproval ? (EventHandler)Approval_Clicked : Orders_Clicked;
 
 				GetorderType_Count(out OrderType, out OrderCnt, TypeCnt, oc.MobileOrderCountList[a], 2);
 				Button button2 = new Button

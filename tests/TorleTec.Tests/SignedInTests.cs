@@ -188,6 +188,18 @@ namespace TorleTec.Tests
         }
 
         [Fact]
+        public void AnApprovalButtonBesideOneOtherKindOpensTheApprovalList()
+        {
+            using (new Session(withService: true))
+            {
+                SignIn("bob", "bob456");
+                Phone.Tap(Button("Approval Orders :2"));
+                Assert.IsType<ApprovalList>(Current);
+                Assert.StartsWith("MK-3001 | SO-7001 | May 10,2024", Rows[0]);
+            }
+        }
+
+        [Fact]
         public void AnOrderListShowsTheOrdersOfTheTappedSalesOrder()
         {
             using (new Session(withService: true))
