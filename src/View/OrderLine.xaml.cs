@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
+using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -24,7 +25,7 @@ namespace TorleTec.View
             {
                 for (int i = 0; i < OrderDetailByPOCtrlNo.MobileOrderlineDetailList.Count; i++)
                 {
-                    if (orderline.OrderLine[0].__orderlineid == OrderDetailByPOCtrlNo.MobileOrderlineDetailList[i].OrderLineId)
+                    if (orderline.OrderLine.FirstOrDefault()?.__orderlineid == OrderDetailByPOCtrlNo.MobileOrderlineDetailList[i].OrderLineId)
                     {
                         Totalquantity.Text = OrderDetailByPOCtrlNo.MobileOrderlineDetailList[0].Quantity.Value.ToString();
                     }

@@ -300,7 +300,7 @@ namespace TorleTec.Tests
         [Fact]
         public void AnOrderLineShowsItsLabelColumns()
         {
-            using (new Session(withService: true))
+            using (var session = new Session(withService: true))
             {
                 OpenOrderDetail("HD-1006");
                 TapRow("Price ticket 1.5x2");
@@ -309,6 +309,11 @@ namespace TorleTec.Tests
                 Assert.Contains("2550", Texts);
                 Assert.Contains("Position: 1 | Quantity: 2550", Rows);
                 Assert.Contains("Color | Grey", Rows);
+                Phone.Back();
+                session.Service.Orders.Single(order => order.OrderNumber == "HD-1006").Lines.Clear();
+                TapRow("Price ticket 1.5x2");
+                Assert.IsType<View.OrderLine>(Current);
+                Assert.Empty(Rows);
             }
         }
 
