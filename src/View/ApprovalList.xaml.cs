@@ -58,8 +58,8 @@ namespace TorleTec.View
 		/// </summary>
 		ObservableCollection<OrderSummaryResponse> getresponse = (ObservableCollection<OrderSummaryResponse>)Xamarin.Forms.Application.Current.Properties["Order Summary"];
 		/// <summary>
-		/// One-based page number. The constructor sets it from its caller, and Next_Clicked raises
-		/// it before each request.
+		/// One-based page number. The constructor sets it from its caller, and Next_Clicked asks
+		/// for the page after it.
 		/// </summary>
 		private int CurrentPage = 1;
 
@@ -515,17 +515,16 @@ namespace TorleTec.View
         /// </summary>
         private async void Next_Clicked(object sender, EventArgs e)
         {
-			// Incremented before the request, so a page built with pagenumber 1 asks for page 2.
-			// If that page comes back empty, nothing is pushed but CurrentPage keeps its
-			// increment, so the next tap asks for page 3.
-			CurrentPage++;
+			// CurrentPage stays the number of the page shown, so a page built with pagenumber 1
+			// asks for page 2 however often Next is tapped.
+			int NextPage = CurrentPage + 1;
             var orderlist = new OrderSummaryRequest();
 			// ToString on an enum gives the member name, so SearchType is sent as the text
 			// "OrderNumber" whatever Currentsearch holds.
 			var searchtype = EnumFilter.OrderNumber;
 			string searcht = searchtype.ToString();
 			orderlist.PageSize = 5;
-			orderlist.PageNumber = CurrentPage;
+			orderlist.PageNumber = NextPage;
 			// All four filter fields are blank and SearchList is empty, so the request is narrowed
 			// only by user, retailer, order type and paging.
 			orderlist.OrderNumber = "";
@@ -546,7 +545,7 @@ namespace TorleTec.View
 			{
 				// The new page gets the original Currentsearch for its headings, together with the
 				// page number just requested.
-				await Navigation.PushAsync(new Listpage(Convert.ToInt32(orderlist.OrderType), Currentsearch, CurrentPage,Retailerid));
+				await Navigation.PushAsync(new Listpage(Convert.ToInt32(orderlist.OrderType), Currentsearch, NextPage,Retailerid));
 			}
 
 		}

@@ -506,9 +506,9 @@ namespace TorleTec.View
         /// </summary>
         private async void Next_Clicked(object sender, EventArgs e)
         {
-            // Incremented before the request and not reset afterwards, so this instance keeps the
-            // advanced number after the push; from page 1 the request asks for page 2.
-            CurrentPage = CurrentPage + 1;
+            // CurrentPage stays the number of the page shown, so from page 1 the request asks for
+            // page 2 however often Next is tapped.
+            int NextPage = CurrentPage + 1;
             var orderlist = new OrderSummaryRequest();
             // Enum ToString gives the member name, so the request's SearchType is the text
             // "OrderNumber".
@@ -517,7 +517,7 @@ namespace TorleTec.View
            
             // Five rows per page, the same threshold the constructor uses to show Next.
             orderlist.PageSize = 5;
-            orderlist.PageNumber = CurrentPage;
+            orderlist.PageNumber = NextPage;
             // Blank filter values and an empty search list mean no search terms are sent; the
             // paging request always names the OrderNumber filter, while the pushed page keeps
             // Currentsearch for its layout.
@@ -543,8 +543,8 @@ namespace TorleTec.View
             { 
                
                 // Each page of results is a new page on the navigation stack; going back returns
-                // to this instance with its CurrentPage still advanced.
-                await Navigation.PushAsync(new Listpage(Convert.ToInt32(orderlist.OrderType), Currentsearch, CurrentPage, Retailerid));
+                // to this instance, which still shows its own page.
+                await Navigation.PushAsync(new Listpage(Convert.ToInt32(orderlist.OrderType), Currentsearch, NextPage, Retailerid));
             }
         }
         /// <summary>
