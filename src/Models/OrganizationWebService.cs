@@ -55,7 +55,7 @@ namespace TorleTec.Models
 
                 // The absolute URL passed to PostAsync below is the one used for the request;
                 // BaseAddress holds the same string.
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/OrganizationDetail") };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/OrganizationDetail") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/OrganizationDetail";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 token = authData.AccessToken;
@@ -64,7 +64,7 @@ namespace TorleTec.Models
                 // The status code isn't checked: an error reply's body goes to the deserializer
                 // like any other, and whatever it yields, or the exception it throws, decides the
                 // result.
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
                 // A reply of JSON null gives a null model here, and that null is cached and
                 // returned like a real one.
@@ -102,13 +102,13 @@ namespace TorleTec.Models
 
                 var json = JsonConvert.SerializeObject(orderlistrequest);
 
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderList") };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderList") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderList";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 token = authData.AccessToken;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
                 var items = JsonConvert.DeserializeObject<ObservableCollection<OrderListResponse>>(result);
 
@@ -143,13 +143,13 @@ namespace TorleTec.Models
 
                 var json = JsonConvert.SerializeObject(request);
 
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderDetailByPOCtrlNo") };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderDetailByPOCtrlNo") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderDetailByPOCtrlNo";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 token = authData.AccessToken;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
                 var items = JsonConvert.DeserializeObject<OrdernumberPocResponse>(result);
                
@@ -176,13 +176,13 @@ namespace TorleTec.Models
 
                 var json = JsonConvert.SerializeObject(orderlist);
 
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderSummary") };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderSummary") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderSummary";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 token = authData.AccessToken;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
                 var items = JsonConvert.DeserializeObject<ObservableCollection<OrderSummaryResponse>>(result);
 
@@ -211,13 +211,13 @@ namespace TorleTec.Models
                 
                 var json = JsonConvert.SerializeObject(request);
 
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderLine") };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderLine") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderLine";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 token = authData.AccessToken;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
                 var resdata = JsonConvert.DeserializeObject<OrderLineResponse>(result);
 
@@ -248,13 +248,13 @@ namespace TorleTec.Models
 
                 var json = JsonConvert.SerializeObject(orderconfirmationrequest);
 
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetConfirmationHtml") };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetConfirmationHtml") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetConfirmationHtml";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 token = authData.AccessToken;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;              
                 return result;
 
@@ -296,13 +296,13 @@ namespace TorleTec.Models
 
                 // Accept is set through a collection initializer here instead of Add, with the
                 // same effect on the request.
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderCounts"), DefaultRequestHeaders = { Accept = { new MediaTypeWithQualityHeaderValue("application/json") } } };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderCounts"), DefaultRequestHeaders = { Accept = { new MediaTypeWithQualityHeaderValue("application/json") } } };
                 token = authData.AccessToken;
 
                 var URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderCounts";
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
                 var resultData = JsonConvert.DeserializeObject<OrdersCountResponse>(result);
 
@@ -330,13 +330,13 @@ namespace TorleTec.Models
 
                 var json = JsonConvert.SerializeObject(approval);
 
-                var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/UpdateApproveOrderStatus") };
+                using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/UpdateApproveOrderStatus") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/UpdateApproveOrderStatus";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 token = authData.AccessToken;
                 httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(URL, queryString);
+                using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
                 var items = JsonConvert.DeserializeObject<ObservableCollection<RequestApproval_info>>(result);
 

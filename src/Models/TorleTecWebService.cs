@@ -33,8 +33,8 @@ namespace TorleTec.Models
                     { "username", auth_Prop.UserName },
                     { "password", auth_Prop.password }
                 });
-                var httpClient = new HttpClient();
-                var response = await httpClient.PostAsync(Constants.RestUrl + "webapi/token", form);
+                using var httpClient = new HttpClient();
+                using var response = await httpClient.PostAsync(Constants.RestUrl + "webapi/token", form);
                 var result = await response.Content.ReadAsStringAsync();
                 var authData = JsonConvert.DeserializeObject<Auth_Prop>(result);
                 if (string.IsNullOrEmpty(authData.error))
@@ -70,12 +70,12 @@ namespace TorleTec.Models
         {
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 if (Application.Current.Properties.ContainsKey("authorizationdata"))
                     httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", ((Auth_Prop)Application.Current.Properties["authorizationdata"]).AccessToken);
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(email), Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(Constants.RestUrl + "webapi/api/core/MobileApp/WriteEmail", queryString);
+                using var response = await httpClient.PostAsync(Constants.RestUrl + "webapi/api/core/MobileApp/WriteEmail", queryString);
                 return await response.Content.ReadAsStringAsync();
             }
             catch (Exception ex)
@@ -88,10 +88,10 @@ namespace TorleTec.Models
         {
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                 StringContent queryString = new StringContent(JsonConvert.SerializeObject(auth_Prop), Encoding.UTF8, "application/json");
-                var response = await httpClient.PostAsync(Constants.RestUrl + path, queryString);
+                using var response = await httpClient.PostAsync(Constants.RestUrl + path, queryString);
                 var result = await response.Content.ReadAsStringAsync();
                 return JsonConvert.DeserializeObject<Auth_Prop>(result);
             }

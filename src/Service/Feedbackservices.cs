@@ -43,6 +43,7 @@ namespace TorleTec.Service
             // A response over 256000 bytes makes the call throw, and the catch turns that into a
             // null result.
             client.MaxResponseContentBufferSize = 256000;
+            client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
 
         }
         public async Task<string> SendFeedback(FeedbackRequest data)
@@ -58,16 +59,14 @@ namespace TorleTec.Service
 
                 var json = JsonConvert.SerializeObject(Feedbackdata);
 
-                // Only the message is escaped, so "a&b" becomes "a%26b"; webpage, version and user
-                // id are inserted as they are.
-                var uri = string.Format("{0}webapi/api/core/MobileApp/SendFeedback?webpage={1}&version={2}&comment={3}&userId={4}", Constants.RestUrl, data.webpage, data.version, Uri.EscapeDataString(data.Message ?? ""), data.UserId);
-                // Accept.Add appends to the shared client's headers on every call, while
-                // Authorization is replaced each time.
-                client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
+                // Webpage, version and message are escaped, so "a&b" becomes "a%26b"; the user id
+                // is inserted as it is.
+                var uri = string.Format("{0}webapi/api/core/MobileApp/SendFeedback?webpage={1}&version={2}&comment={3}&userId={4}", Constants.RestUrl, Uri.EscapeDataString(data.webpage ?? ""), Uri.EscapeDataString(data.version ?? ""), Uri.EscapeDataString(data.Message ?? ""), data.UserId);
+                // Authorization is replaced on each call.
                 accesToken = authprop.AccessToken;
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
 
-                var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
                 return resultstr;
             }
@@ -90,11 +89,10 @@ namespace TorleTec.Service
                 var json = JsonConvert.SerializeObject(Comment);
 
                 var uri = string.Format("{0}webapi/api/core/MobileApp/SendFeedback?webpage={1}&version={2}&comment={3}&userId={4}", Constants.RestUrl, "","", Uri.EscapeDataString(Comment ?? ""), data.UserId);
-                client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
                 accesToken = authprop.AccessToken;
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
 
-                var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
                 return resultstr;
             }

@@ -38,7 +38,7 @@ namespace TorleTec.Service
 
                 // PostAsync is given an absolute URI, so this BaseAddress does not change where
                 // the request goes; the same holds in the other methods.
-                HttpClient client = new HttpClient
+                using HttpClient client = new HttpClient
                 {
                     BaseAddress = new Uri(string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/GetUserNotificationSettings"))
                 };
@@ -48,7 +48,7 @@ namespace TorleTec.Service
                 // The token is read at call time, so a token stored after login is picked up
                 // without recreating the service.
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
-                var response = await client.PostAsync(uri.ToString(), new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri.ToString(), new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
                 var result = response.Content.ReadAsStringAsync().Result;
 
                 // A body of [] yields an empty list and a body of null yields null; an error body
@@ -94,7 +94,7 @@ namespace TorleTec.Service
                 requestbody.PageNumber = 1;
                 var json = JsonConvert.SerializeObject(requestbody);
 
-                HttpClient clienttoken = new HttpClient
+                using HttpClient clienttoken = new HttpClient
                 {
                     BaseAddress = new Uri(string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/GetMessagesForInboxByUserId"))
                 };
@@ -103,7 +103,7 @@ namespace TorleTec.Service
                 accesToken = authProperty.AccessToken;
                 clienttoken.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
 
-                var responsetoken = await clienttoken.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var responsetoken = await clienttoken.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = responsetoken.Content.ReadAsStringAsync().Result;
 
                 return Newtonsoft.Json.JsonConvert.DeserializeObject<List<GetMessagesResponse>>(resultstr);
@@ -131,7 +131,7 @@ namespace TorleTec.Service
             {
                 var data = (organization_info)Application.Current.Properties["organizationdetails"];
 
-                HttpClient client = new HttpClient();
+                using HttpClient client = new HttpClient();
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
 
 
@@ -142,7 +142,7 @@ namespace TorleTec.Service
                 var uri = string.Format("{0}{1}{2}", Constants.RestUrl, "webapi/api/mobile/Notification/GetInboxUnReadMessageCount?userId=", data.UserId);
 
 
-                var response = await client.GetAsync(uri);
+                using var response = await client.GetAsync(uri);
                 string message = response.Content.ReadAsStringAsync().Result;
                 return message;
             }
@@ -173,7 +173,7 @@ namespace TorleTec.Service
                 // values.
                 var json = JsonConvert.SerializeObject(data);
 
-                HttpClient client = new HttpClient
+                using HttpClient client = new HttpClient
                 {
                     BaseAddress = new Uri(string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/UpdateNotification"))
                 };
@@ -182,7 +182,7 @@ namespace TorleTec.Service
                 accesToken = authProperty.AccessToken;
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
 
-                var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
                 return resultstr;
 
@@ -214,7 +214,7 @@ namespace TorleTec.Service
 
                 var json = JsonConvert.SerializeObject(updateNotificationrequest);
 
-                HttpClient client = new HttpClient
+                using HttpClient client = new HttpClient
                 {
                     BaseAddress = new Uri(string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/UpdatePushNotificationMessageQueue"))
                 };
@@ -225,7 +225,7 @@ namespace TorleTec.Service
 
                 // The response is awaited so that any failure lands in the catch below; its body
                 // is read and then discarded.
-                var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = response.Content.ReadAsStringAsync().Result;
                 return;
 
@@ -251,7 +251,7 @@ namespace TorleTec.Service
                 var organization = (organization_info)Application.Current.Properties["organizationdetails"];
                 var json = JsonConvert.SerializeObject(data);
 
-                HttpClient client = new HttpClient
+                using HttpClient client = new HttpClient
                 {
                     BaseAddress = new Uri(string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/Notification/UpdateMessageStatusWithMarkAll"))
                 };
@@ -260,7 +260,7 @@ namespace TorleTec.Service
                 accesToken = authProperty.AccessToken;
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
 
-                var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
                 return resultstr;
 
@@ -285,7 +285,7 @@ namespace TorleTec.Service
 
                 var requestBody = JsonConvert.SerializeObject((organization_info)Application.Current.Properties["organizationdetails"]);
 
-                HttpClient client = new HttpClient
+                using HttpClient client = new HttpClient
                 {
                     BaseAddress = new Uri(string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/GetMessageListTaskAsync"))
                 };
@@ -293,7 +293,7 @@ namespace TorleTec.Service
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
                 accesToken = authProperty.AccessToken;
                 client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
-                var response = await client.PostAsync(uri.ToString(), new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri.ToString(), new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
                 var result = response.Content.ReadAsStringAsync().Result;
 
                 // A body of null gives a null result just as a failure does.
