@@ -25,7 +25,7 @@ namespace TorleTec.View
 			int CurrentPage =1;
 			string OrderType = "";
 			SearchBar Searchcntrl;
-			OrdersCountResponse lsts;
+			OrdersCountResponse orderCounts;
 			Dictionary<string, int> OrderFilters;
 			int value;
 			int OrderCnt = 0;
@@ -39,7 +39,7 @@ namespace TorleTec.View
 			Searchcntrl = LoadSearchBar();
 			Searchcntrl.SearchButtonPressed += SearchButtonClicked;
 			var count = alertnews.PartnerHolidayList.Count;
-			CalculatorGridCode(0, "");
+			LoadOrderCounts(0, "");
 			}
 			public SearchBar LoadSearchBar()
 			{
@@ -53,7 +53,7 @@ namespace TorleTec.View
 			string name = picker.Items[picker.SelectedIndex];
 			var value = OrderFilters[name];
 			string substring = Searchcntrl.Text;
-			CalculatorGridCode(value, substring);
+			LoadOrderCounts(value, substring);
 			}
 
 			public Picker LoadPicker(int selectedvalue)
@@ -78,7 +78,7 @@ namespace TorleTec.View
 			}
 
 
-			public async void CalculatorGridCode(int EnumFilterValue, string SearchValue)
+			public async void LoadOrderCounts(int EnumFilterValue, string SearchValue)
 			{
 			OrdersCountResponse oc = new OrdersCountResponse() { OrderNumber = "", ShoppingCartId = "", SalesOrderNumber = "", VendorRef = "", OrganizationDetail = new organization_info() };
 			if (SearchValue != "")
@@ -90,12 +90,10 @@ namespace TorleTec.View
 			}
 
 			oc.OrganizationDetail.UserId = Org_Detail.UserId;
-			EnumFilter enm = (EnumFilter)EnumFilterValue;
-			string type = enm.ToString();
-			oc.SearchType = type;
-			lsts = await api.GetOrderCounts(oc);
-			Application.Current.Properties["Order counts"] = lsts;
-			oc.MobileOrderCountList = lsts.MobileOrderCountList;
+			oc.SearchType = ((EnumFilter)EnumFilterValue).ToString();
+			orderCounts = await api.GetOrderCounts(oc);
+			Application.Current.Properties["Order counts"] = orderCounts;
+			oc.MobileOrderCountList = orderCounts.MobileOrderCountList;
 			Title = "Home";
 			BackgroundColor = Color.FromHex("#fff");
 			var style = new Style(typeof(Button))
@@ -147,7 +145,7 @@ namespace TorleTec.View
 			grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(45) });
 			grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(60) });
 			Retailerid = oc.MobileOrderCountList[a].RetailerId;
-			Label DMName = new Label
+			Label retailerName = new Label
 			{
 				Text = oc.MobileOrderCountList[a].RetailerName,
 				HorizontalTextAlignment = TextAlignment.Center,
@@ -157,8 +155,8 @@ namespace TorleTec.View
 				FontSize = 20
 			};
 
-			grid.Children.Add(DMName, 0, Newrow);
-			Grid.SetColumnSpan(DMName, 6);
+			grid.Children.Add(retailerName, 0, Newrow);
+			Grid.SetColumnSpan(retailerName, 6);
 
 			if (TypeCnt == 1)
 			{
@@ -334,7 +332,7 @@ namespace TorleTec.View
 			string name = picker.Items[picker.SelectedIndex];
 			var value = OrderFilters[name];
 			string substring = Searchcntrl.Text;
-			CalculatorGridCode(value, substring);
+			LoadOrderCounts(value, substring);
 			}
 
 
@@ -346,21 +344,21 @@ namespace TorleTec.View
 			public async void Orders_Clicked(object sender, EventArgs e)
 			{
 			Myindicator.IsVisible = true;
-			string OrderType = "0";
+			int OrderType = 0;
 			Button b = sender as Button;
 			string Clsid = b.ClassId;
 			string[] dtls = b.Text.Split(':');
-			if (dtls[0].ToString().Trim() == "Approval Orders")
+			if (dtls[0].Trim() == "Approval Orders")
 			{
-			OrderType = "1";
+			OrderType = (int)EnumOrderType.Approval;
 			}
-			if (dtls[0].ToString().Trim() == "Staged Orders")
+			if (dtls[0].Trim() == "Staged Orders")
 			{
-			OrderType = "2";
+			OrderType = (int)EnumOrderType.StagedOrders;
 			}
-			if (dtls[0].ToString().Trim() == "Recent Orders")
+			if (dtls[0].Trim() == "Recent Orders")
 			{
-			OrderType = "3";
+			OrderType = (int)EnumOrderType.RecentOrders;
 			}
 
 			OrganizationWebService api = new OrganizationWebService();
@@ -382,13 +380,12 @@ namespace TorleTec.View
 			orderlist.VendorRef = EnumType == "VendorRef" ? Searchcntrl.Text : "";
 			orderlist.UserId = Org_Detail.UserId;
 			orderlist.RetailerId = Convert.ToInt64(Clsid);
-			orderlist.OrderType = Convert.ToInt32(OrderType);
-			string[] lst = new string[] { };
-			orderlist.SearchList = lst;
-			orderlist.SearchType = filter.ToString();
+			orderlist.OrderType = OrderType;
+			orderlist.SearchList = new string[] { };
+			orderlist.SearchType = filter;
 			ObservableCollection<OrderSummaryResponse> orderSummary = await api.GetOrderSummary(orderlist);
 			Application.Current.Properties["Order Summary"] = orderSummary;
-			await Navigation.PushAsync(new Listpage(Convert.ToInt32(orderlist.OrderType), stringValue.ToString(), 1, orderlist.RetailerId));
+			await Navigation.PushAsync(new Listpage(orderlist.OrderType, stringValue, 1, orderlist.RetailerId));
 			Myindicator.IsVisible = false;
 			}
 
@@ -396,21 +393,21 @@ namespace TorleTec.View
 			public async void Approval_Clicked(object sender, EventArgs e)
 			{
 			Myindicator.IsVisible = true;
-			string OrderType = "0";
+			int OrderType = 0;
 			Button b = sender as Button;
 			string Clsid = b.ClassId;
 			string[] dtls = b.Text.Split(':');
-			if (dtls[0].ToString().Trim() == "Approval Orders")
+			if (dtls[0].Trim() == "Approval Orders")
 			{
-			OrderType = "1";
+			OrderType = (int)EnumOrderType.Approval;
 			}
-			if (dtls[0].ToString().Trim() == "Staged Orders")
+			if (dtls[0].Trim() == "Staged Orders")
 			{
-			OrderType = "2";
+			OrderType = (int)EnumOrderType.StagedOrders;
 			}
-			if (dtls[0].ToString().Trim() == "Recent Orders")
+			if (dtls[0].Trim() == "Recent Orders")
 			{
-			OrderType = "3";
+			OrderType = (int)EnumOrderType.RecentOrders;
 			}
 
 			OrganizationWebService api = new OrganizationWebService();
@@ -432,14 +429,13 @@ namespace TorleTec.View
 			orderlist.VendorRef = EnumType == "VendorRef" ? Searchcntrl.Text : "";
 			orderlist.UserId = Org_Detail.UserId;
 			orderlist.RetailerId = Convert.ToInt64(Clsid);
-			orderlist.OrderType = Convert.ToInt32(OrderType);
-			string[] lst = new string[] { };
-			orderlist.SearchList = lst;
-			orderlist.SearchType = filter.ToString();
+			orderlist.OrderType = OrderType;
+			orderlist.SearchList = new string[] { };
+			orderlist.SearchType = filter;
 
 			ObservableCollection<OrderSummaryResponse> orderSummary = await api.GetOrderSummary(orderlist);
 			Application.Current.Properties["Order Summary"] = orderSummary;
-			await Navigation.PushAsync(new ApprovalList(Convert.ToInt32(orderlist.OrderType), stringValue.ToString(), 1, orderlist.RetailerId));
+			await Navigation.PushAsync(new ApprovalList(orderlist.OrderType, stringValue, 1, orderlist.RetailerId));
 			Myindicator.IsVisible = false;
 			}
 		}

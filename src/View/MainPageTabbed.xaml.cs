@@ -21,7 +21,7 @@ namespace TorleTec.View
     {
         Approval = 1,
         StagedOrders = 2,
-        RecenetOrders = 3
+        RecentOrders = 3
     }
 
     enum EnumOrderTypes
