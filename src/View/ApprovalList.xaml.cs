@@ -112,7 +112,7 @@ namespace TorleTec.View
 			// example.
 			if (SearchType == Convert.ToString((int)EnumFilter.OrderNumber))
 			{
-				if (OrderType == 3)////DirectOrder
+				if (OrderType == (int)EnumCustomerOrderType.OpenOrders)////DirectOrder
 				{
 					// On an empty page ItemsSource is never assigned. The header's three labels
 					// and the checkbox are hidden, and Label4 ("Not Found") is shown instead.
@@ -155,7 +155,7 @@ namespace TorleTec.View
 				}
 				// Order type 2 shows the organisation name in the second column and labels the
 				// date as the receive date.
-				if (OrderType == 2)
+				if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
 				{
 					if (response.Count != 0)
 					{
@@ -187,7 +187,7 @@ namespace TorleTec.View
 				}
 				// EDI, order type 1: the only type that shows the header checkbox, and the only
 				// one whose Display4 holds SalesOrderNumber rather than POCtrlNo.
-				if (OrderType == 1)//EDI
+				if (OrderType == (int)EnumCustomerOrderType.PendingApproval)//EDI
 				{
 					var currentretailerlist = ordercounts.MobileOrderCountList.Where(o => o.RetailerId.Equals(Retailerid));
 					if (response.Count != 0)
@@ -223,7 +223,7 @@ namespace TorleTec.View
 			{
 				// Shopping-cart search: for direct orders the cart id leads the row, while types 2
 				// and 1 keep the same columns as the order-number search.
-				if (OrderType == 3)////DirectOrder
+				if (OrderType == (int)EnumCustomerOrderType.OpenOrders)////DirectOrder
 				{
 					if (response.Count != 0)
 					{
@@ -253,7 +253,7 @@ namespace TorleTec.View
 						Label4.IsVisible = true;
 					}
 				}
-				if (OrderType == 2)
+				if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
 				{
 					if (response.Count != 0)
 					{
@@ -283,7 +283,7 @@ namespace TorleTec.View
 						Label4.IsVisible = true;
 					}
 				}
-				if (OrderType == 1)//EDI
+				if (OrderType == (int)EnumCustomerOrderType.PendingApproval)//EDI
 				{
 					if (response.Count != 0)
 					{
@@ -318,7 +318,7 @@ namespace TorleTec.View
 			{
 				// Sales-order search: for direct orders the sales order number leads, followed by
 				// the order number.
-				if (OrderType == 3)////DirectOrder
+				if (OrderType == (int)EnumCustomerOrderType.OpenOrders)////DirectOrder
 				{
 					if (response.Count != 0)
 					{
@@ -348,7 +348,7 @@ namespace TorleTec.View
 						Label4.IsVisible = true;
 					}
 				}
-				if (OrderType == 2)
+				if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
 				{
 					if (response.Count != 0)
 					{
@@ -378,7 +378,7 @@ namespace TorleTec.View
 						Label4.IsVisible = true;
 					}
 				}
-				if (OrderType == 1)//EDI
+				if (OrderType == (int)EnumCustomerOrderType.PendingApproval)//EDI
 				{
 					if (response.Count != 0)
 					{
@@ -413,7 +413,7 @@ namespace TorleTec.View
 			{
 				// Vendor-reference search: for types 3 and 2 the vendor reference leads, followed
 				// by the order number.
-				if (OrderType == 3)////DirectOrder
+				if (OrderType == (int)EnumCustomerOrderType.OpenOrders)////DirectOrder
 				{
 					if (response.Count != 0)
 					{
@@ -443,7 +443,7 @@ namespace TorleTec.View
 						Label4.IsVisible = true;
 					}
 				}
-				if (OrderType == 2)
+				if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
 				{
 					if (response.Count != 0)
 					{
@@ -473,7 +473,7 @@ namespace TorleTec.View
 						Label4.IsVisible = true;
 					}
 				}
-				if (OrderType == 1)//EDI
+				if (OrderType == (int)EnumCustomerOrderType.PendingApproval)//EDI
 				{
 					if (response.Count != 0)
 					{
@@ -521,8 +521,6 @@ namespace TorleTec.View
             var orderlist = new OrderSummaryRequest();
 			// ToString on an enum gives the member name, so SearchType is sent as the text
 			// "OrderNumber" whatever Currentsearch holds.
-			var searchtype = EnumFilter.OrderNumber;
-			string searcht = searchtype.ToString();
 			orderlist.PageSize = 5;
 			orderlist.PageNumber = NextPage;
 			// All four filter fields are blank and SearchList is empty, so the request is narrowed
@@ -533,19 +531,19 @@ namespace TorleTec.View
 			orderlist.VendorRef = "";
 			orderlist.UserId = Org_Detail.UserId;
 			orderlist.RetailerId = Retailerid;
-			orderlist.OrderType = Convert.ToInt32(currentOrdertype);
+			orderlist.OrderType = currentOrdertype;
 			orderlist.SearchList = new string[] { };
-			orderlist.SearchType = searcht;
+			orderlist.SearchType = EnumFilter.OrderNumber.ToString();
 			response = await org.GetOrderSummary(orderlist);
 			// Stored before the next page is built, because that page's field initializers read
 			// "Order Summary" to get its rows.
 			Xamarin.Forms.Application.Current.Properties["Order Summary"] = response;
 			// Only a non-empty page leads to navigation.
-			if (Convert.ToInt16(response.Count) != 0)
+			if (response.Count != 0)
 			{
 				// The new page gets the original Currentsearch for its headings, together with the
 				// page number just requested.
-				await Navigation.PushAsync(new Listpage(Convert.ToInt32(orderlist.OrderType), Currentsearch, NextPage,Retailerid));
+				await Navigation.PushAsync(new Listpage(orderlist.OrderType, Currentsearch, NextPage,Retailerid));
 			}
 
 		}
@@ -567,7 +565,7 @@ namespace TorleTec.View
 			// built.
 			getresponse = ((ObservableCollection<OrderSummaryResponse>)Xamarin.Forms.Application.Current.Properties["Order Summary"]);
 			var orderlist = new OrderListRequest();
-			if (Currentsearch == "0" && currentOrdertype == 1)
+			if (Currentsearch == "0" && currentOrdertype == (int)EnumCustomerOrderType.PendingApproval)
 			{
 				orderlist.RetailerId = Retailerid;
 				// Currentsearch is "0" in this branch, so the ternary always falls to its else
@@ -582,10 +580,10 @@ namespace TorleTec.View
 				// For EDI rows Display4 holds the sales order number, so that value is both the
 				// search term and the number passed to Approval.
 				orderlist.SearchList = new string[] { OrderNumber };
-				var lineitemdetail = await org.GetOrderList(orderlist);
+				await org.GetOrderList(orderlist);
 				await Navigation.PushAsync(new Approval(Currentsearch, currentOrdertype, OrderNumber));
 			}
-			else if (Currentsearch == "0" || currentOrdertype == 1 || currentOrdertype == 2)
+			else if (Currentsearch == "0" || currentOrdertype == (int)EnumCustomerOrderType.PendingApproval || currentOrdertype == (int)EnumCustomerOrderType.SalesOrders)
 			{
 				var ordernumberpocrequest = new OrdernumberPocRequest();
 				// Convert.ToInt64 needs the text to be numeric. For type 2 and direct-order rows
@@ -593,10 +591,10 @@ namespace TorleTec.View
 				// number.
 				ordernumberpocrequest.ProductionOrderId = Convert.ToInt64(POCID);
 				ordernumberpocrequest.OrganizationDetail = Org_Detail;
-				var ordernumberresponse = await org.GetOrderDetailByPOCtrlNo(ordernumberpocrequest);
+				var orderDetail = await org.GetOrderDetailByPOCtrlNo(ordernumberpocrequest);
 				// OrderdetailPage receives only the search and order type, so the fetched details
 				// are passed through this Properties key, which must be set before the push.
-				Xamarin.Forms.Application.Current.Properties["OrderDetailByPOCtrlNo"] = ordernumberresponse;
+				Xamarin.Forms.Application.Current.Properties["OrderDetailByPOCtrlNo"] = orderDetail;
 				await Navigation.PushAsync(new OrderdetailPage(Currentsearch, currentOrdertype));
 			}
 			else if (Currentsearch == "1")
@@ -612,7 +610,7 @@ namespace TorleTec.View
 				String OrderNumber = id;
 				// The search term is Display1, the row's leading column.
 				orderlist.SearchList = new string[] { OrderNumber };
-				var lineitemdetail = await org.GetOrderList(orderlist);
+				await org.GetOrderList(orderlist);
 				await Navigation.PushAsync(new OrderList(Currentsearch, currentOrdertype));
 			}
 			else if (Currentsearch == "2")
@@ -625,9 +623,8 @@ namespace TorleTec.View
 				orderlist.ShoppingCartId = Currentsearch == "ShoppingCartId" ? Currentsearch : "ShoppingCartId";
 				orderlist.VendorRef = Currentsearch == "VendorRef" ? Currentsearch : "";
 				orderlist.UserId = Org_Detail.UserId;
-				String SalesOderNumber = id;
-				orderlist.SearchList = new string[] { SalesOderNumber };
-				var lineitemdetail = await org.GetOrderList(orderlist);
+				orderlist.SearchList = new string[] { id };
+				await org.GetOrderList(orderlist);
 				await Navigation.PushAsync(new OrderList(Currentsearch, currentOrdertype));
 			}
 			else if (Currentsearch == "3")
@@ -640,9 +637,8 @@ namespace TorleTec.View
 				// "VendorRef".
 				orderlist.VendorRef = Currentsearch == "VendorRef" ? Currentsearch : "VendorRef";
 				orderlist.UserId = Org_Detail.UserId;
-				String SalesOderNumber = id;
-				orderlist.SearchList = new string[] { SalesOderNumber };
-				var lineitemdetail = await org.GetOrderList(orderlist);
+				orderlist.SearchList = new string[] { id };
+				await org.GetOrderList(orderlist);
 				await Navigation.PushAsync(new OrderList(Currentsearch, currentOrdertype));
 			}
 			else if (Currentsearch == "Approval")
@@ -657,7 +653,7 @@ namespace TorleTec.View
 				orderlist.UserId = Org_Detail.UserId;
 				String ApprovalNumber = id;
 				orderlist.SearchList = new string[] { ApprovalNumber };
-				var lineitemdetail = await org.GetOrderList(orderlist);
+				await org.GetOrderList(orderlist);
 				// Display1 is passed both as the search term and as the number the Approval page
 				// receives.
 				await Navigation.PushAsync(new Approval(Currentsearch, currentOrdertype, ApprovalNumber));

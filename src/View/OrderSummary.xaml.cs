@@ -90,7 +90,6 @@ namespace TorleTec.View
             currentOrdertype = OrderType;
             Currentsearch = SearchType;
             this.Retailerid = RetailerId;
-            var currentOrderList = MpV.Ordersummary;
             // Shows Next only when this page holds at least five rows, matching the page size of 5
             // sent by Next_Clicked: a page with 5 rows shows the button, a page with 3 rows hides
             // it because no further page is expected.
@@ -118,15 +117,12 @@ namespace TorleTec.View
             // Order-number search: every order type leads with the order number.
             if (SearchType == Convert.ToString((int)EnumFilter.OrderNumber))
             {
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.OpenOrders))
+                if (OrderType == (int)EnumCustomerOrderType.OpenOrders)
                 {
                     if (response.Count != 0)
                     {
                         for (int i = 0; i < response.Count; i++)
                         {
-                            var mylist2 = response.GroupBy(x => x.OrderNumber)
-                                .Select(x => x)
-                                .ToList();
                             // A missing order date falls back to DateTime.Now, so such a row shows
                             // the current day; the format gives a month abbreviation, a two-digit
                             // day, a comma with no space and a four-digit year.
@@ -160,7 +156,7 @@ namespace TorleTec.View
                 }
                 // Sales orders show the organization name in place of status, under the
                 // organization and receive-date headers.
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.SalesOrders))
+                if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
                 {
                     if (response.Count != 0)
                     {
@@ -190,7 +186,7 @@ namespace TorleTec.View
                 }
                 // Pending approval uses the order number, sales order number and order date
                 // headers.
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.PendingApproval))
+                if (OrderType == (int)EnumCustomerOrderType.PendingApproval)
                 {
                     var Orderdetails = ordercounts.MobileOrderCountList.Where(o => o.RetailerId.Equals(Retailerid));
                     if (response.Count != 0)
@@ -227,7 +223,7 @@ namespace TorleTec.View
             // build the same rows as the order-number search.
             if (SearchType == Convert.ToString((int)EnumFilter.ShoppingCartId))
             {
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.OpenOrders))
+                if (OrderType == (int)EnumCustomerOrderType.OpenOrders)
                 {
                     if (response.Count != 0)
                     {
@@ -257,7 +253,7 @@ namespace TorleTec.View
                         Label4.IsVisible = true;
                     }
                 }
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.SalesOrders))
+                if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
                 {
                     if (response.Count != 0)
                     {
@@ -285,7 +281,7 @@ namespace TorleTec.View
                         Label4.IsVisible = true;
                     }
                 }
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.PendingApproval))
+                if (OrderType == (int)EnumCustomerOrderType.PendingApproval)
                 {
                     if (response.Count != 0)
                     {
@@ -318,7 +314,7 @@ namespace TorleTec.View
             // approval keeps its usual layout.
             if (SearchType == Convert.ToString((int)EnumFilter.SalesOrderNumber))
             {
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.OpenOrders))
+                if (OrderType == (int)EnumCustomerOrderType.OpenOrders)
                 {
                     if (response.Count != 0)
                     {
@@ -346,7 +342,7 @@ namespace TorleTec.View
                         Label4.IsVisible = true;
                     }
                 }
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.SalesOrders))
+                if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
                 {
                     if (response.Count != 0)
                     {
@@ -374,7 +370,7 @@ namespace TorleTec.View
                         Label4.IsVisible = true;
                     }
                 }
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.PendingApproval))
+                if (OrderType == (int)EnumCustomerOrderType.PendingApproval)
                 {
                     if (response.Count != 0)
                     {
@@ -408,7 +404,7 @@ namespace TorleTec.View
             if (SearchType == Convert.ToString((int)EnumFilter.VendorRef))
             {
                
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.OpenOrders))
+                if (OrderType == (int)EnumCustomerOrderType.OpenOrders)
                 {
                     if (response.Count != 0)
                     {
@@ -437,7 +433,7 @@ namespace TorleTec.View
                         Label4.IsVisible = true;
                     }
                 }
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.SalesOrders))
+                if (OrderType == (int)EnumCustomerOrderType.SalesOrders)
                 {
                     if (response.Count != 0)
                     {
@@ -466,7 +462,7 @@ namespace TorleTec.View
                     }
                 }
                 // Pending approval has the same columns here as under every other search key.
-                if (OrderType == Convert.ToInt32(EnumCustomerOrderType.PendingApproval))
+                if (OrderType == (int)EnumCustomerOrderType.PendingApproval)
                 {
                     if (response.Count != 0)
                     {
@@ -512,8 +508,6 @@ namespace TorleTec.View
             var orderlist = new OrderSummaryRequest();
             // Enum ToString gives the member name, so the request's SearchType is the text
             // "OrderNumber".
-            EnumFilter Filter = EnumFilter.OrderNumber;
-            string FilterName = Filter.ToString();
            
             // Five rows per page, the same threshold the constructor uses to show Next.
             orderlist.PageSize = 5;
@@ -527,11 +521,9 @@ namespace TorleTec.View
             orderlist.VendorRef = "";
             orderlist.UserId = Org_Detail.UserId;
             orderlist.RetailerId = Retailerid;
-            // Converting currentOrdertype, already an int, leaves its value unchanged.
-            orderlist.OrderType =Convert.ToInt32(currentOrdertype);
-            string[] stringarray = new string[0];
-            orderlist.SearchList = stringarray;
-            orderlist.SearchType = FilterName;
+            orderlist.OrderType = currentOrdertype;
+            orderlist.SearchList = new string[0];
+            orderlist.SearchType = EnumFilter.OrderNumber.ToString();
             // Both this field and the shared "Order Summary" entry are replaced; the new page
             // reads the shared entry in its field initializers, so it must be stored before the
             // push.
@@ -539,12 +531,12 @@ namespace TorleTec.View
             Application.Current.Properties["Order Summary"] = response;
             // With zero rows no page is pushed, but the shared entry already holds the empty
             // result from the line above.
-            if (Convert.ToInt16(response.Count) != 0)
+            if (response.Count != 0)
             { 
                
                 // Each page of results is a new page on the navigation stack; going back returns
                 // to this instance, which still shows its own page.
-                await Navigation.PushAsync(new Listpage(Convert.ToInt32(orderlist.OrderType), Currentsearch, NextPage, Retailerid));
+                await Navigation.PushAsync(new Listpage(orderlist.OrderType, Currentsearch, NextPage, Retailerid));
             }
         }
         /// <summary>
@@ -562,46 +554,40 @@ namespace TorleTec.View
             // replaced.
             getresponse = (ObservableCollection<OrderSummaryResponse>)Application.Current.Properties["Order Summary"];
             var orderlist = new OrderListRequest();
-            EnumFilter Filter = EnumFilter.OrderNumber;
-            string FilterName = Filter.ToString();
             // Search key "0" with order type 1 goes to the approval screen with the Display4
             // value.
-            if (Currentsearch == "0" && currentOrdertype == 1)
+            if (Currentsearch == "0" && currentOrdertype == (int)EnumCustomerOrderType.PendingApproval)
             {
                 orderlist.RetailerId = Retailerid;
                 // Currentsearch is "0" here, which is not an enum member name, so OrderNumber
                 // becomes "OrderNumber" and the other three filters become empty strings.
-                orderlist.OrderNumber = Currentsearch == FilterName ? Currentsearch : FilterName;
+                orderlist.OrderNumber = Currentsearch == EnumFilter.OrderNumber.ToString() ? Currentsearch : EnumFilter.OrderNumber.ToString();
                 orderlist.SalesOrderNumber = Currentsearch == EnumFilter.SalesOrderNumber.ToString() ? Currentsearch : "";
                 orderlist.ShoppingCartId = Currentsearch == EnumFilter.ShoppingCartId.ToString() ? Currentsearch : "";
                 orderlist.VendorRef = Currentsearch == EnumFilter.VendorRef.ToString() ? Currentsearch : "";
                 orderlist.UserId = Org_Detail.UserId;
                 // A one-element search list holding the tapped row's Display4 value.
-                string[] stringarray = new string[1];
-                var OrderNumber = POCID;
-                stringarray[0] = OrderNumber;
-                orderlist.SearchList = stringarray;
+                orderlist.SearchList = new string[] { POCID };
                 // Awaited, so the request finishes before the approval page is pushed.
-                var doc2 = await org.GetOrderList(orderlist);
+                await org.GetOrderList(orderlist);
                 
-                await Navigation.PushAsync(new Approval(Currentsearch,currentOrdertype, OrderNumber));
+                await Navigation.PushAsync(new Approval(Currentsearch,currentOrdertype, POCID));
             }
            
-            else if (Currentsearch == "0" || currentOrdertype == 1 || currentOrdertype == 2)
+            else if (Currentsearch == "0" || currentOrdertype == (int)EnumCustomerOrderType.PendingApproval || currentOrdertype == (int)EnumCustomerOrderType.SalesOrders)
             {
                 // Reached by every remaining "0" search and by any search with order type 1 or 2;
                 // for example search "1" with order type 2 lands here, so the "1", "2", "3" and
                 // "Approval" branches below run only for other order types.
-                var poc = POCID;
                 var order = new OrdernumberPocRequest();
                 // Convert.ToInt64 throws FormatException when Display4 is not a whole number and
                 // gives 0 for a null string.
-                order.ProductionOrderId = Convert.ToInt64(poc);
+                order.ProductionOrderId = Convert.ToInt64(POCID);
                 order.OrganizationDetail = Org_Detail;
-                var ct = await org.GetOrderDetailByPOCtrlNo(order);
+                var orderDetail = await org.GetOrderDetailByPOCtrlNo(order);
                     // Stored under a shared key before the push, so the result is already in
                     // Properties when the detail page is created.
-                    Application.Current.Properties["OrderDetailByPOCtrlNo"] = ct;
+                    Application.Current.Properties["OrderDetailByPOCtrlNo"] = orderDetail;
                 await Navigation.PushAsync(new OrderdetailPage(Currentsearch,currentOrdertype));
             }
             else if (Currentsearch == "1")
@@ -615,11 +601,8 @@ namespace TorleTec.View
                 orderlist.ShoppingCartId = Currentsearch == EnumFilter.ShoppingCartId.ToString() ? Currentsearch : "";
                 orderlist.VendorRef = Currentsearch == EnumFilter.VendorRef.ToString() ? Currentsearch : "";
                 orderlist.UserId = Org_Detail.UserId;
-                string[] stringarray = new string[1];
-                var OrderNumber = id;
-                stringarray[0] = OrderNumber;
-                orderlist.SearchList = stringarray;
-                var ct = await org.GetOrderList(orderlist);
+                orderlist.SearchList = new string[] { id };
+                await org.GetOrderList(orderlist);
                 await Navigation.PushAsync(new OrderList(Currentsearch,currentOrdertype));
             }
             else if (Currentsearch == "2")
@@ -632,11 +615,8 @@ namespace TorleTec.View
                 orderlist.ShoppingCartId = Currentsearch == EnumFilter.ShoppingCartId.ToString() ? Currentsearch : EnumFilter.ShoppingCartId.ToString();
                 orderlist.VendorRef = Currentsearch == EnumFilter.VendorRef.ToString() ? Currentsearch : "";
                 orderlist.UserId = Org_Detail.UserId;
-                string[] stringarray = new string[1];
-                var OrderNumber = id;
-                stringarray[0] = OrderNumber;
-                orderlist.SearchList = stringarray;
-                var ct = await org.GetOrderList(orderlist);
+                orderlist.SearchList = new string[] { id };
+                await org.GetOrderList(orderlist);
                 await Navigation.PushAsync(new OrderList(Currentsearch,currentOrdertype));
             }
             else if (Currentsearch == "3")
@@ -649,11 +629,8 @@ namespace TorleTec.View
                 orderlist.ShoppingCartId = Currentsearch == EnumFilter.ShoppingCartId.ToString() ? Currentsearch : "";
                 orderlist.VendorRef = Currentsearch == EnumFilter.VendorRef.ToString() ? Currentsearch :EnumFilter.VendorRef.ToString() ;
                 orderlist.UserId = Org_Detail.UserId;
-                string[] stringarray = new string[1];
-                var OrderNumber = id;
-                stringarray[0] = OrderNumber;
-                orderlist.SearchList = stringarray;
-                var ct = await org.GetOrderList(orderlist);
+                orderlist.SearchList = new string[] { id };
+                await org.GetOrderList(orderlist);
                 await Navigation.PushAsync(new OrderList(Currentsearch,currentOrdertype));
             }
             else if (Currentsearch == "Approval")
@@ -666,13 +643,10 @@ namespace TorleTec.View
                 orderlist.ShoppingCartId = Currentsearch == EnumFilter.ShoppingCartId.ToString() ? Currentsearch : "";
                 orderlist.VendorRef = Currentsearch == EnumFilter.VendorRef.ToString() ? Currentsearch : "";
                 orderlist.UserId = Org_Detail.UserId;
-                string[] stringarray = new string[1];
-                var approvalId = id;
-                stringarray[0] = approvalId;
-                orderlist.SearchList = stringarray;
-                var doc2 = await org.GetOrderList(orderlist);
+                orderlist.SearchList = new string[] { id };
+                await org.GetOrderList(orderlist);
                 // The same Display1 value sent in the search list is passed to the approval page.
-                await Navigation.PushAsync(new Approval(Currentsearch, currentOrdertype,approvalId));
+                await Navigation.PushAsync(new Approval(Currentsearch, currentOrdertype,id));
             }
         }
     }
