@@ -80,13 +80,12 @@ namespace TorleTec.View
         private async void Order_Details(object sender, ItemTappedEventArgs e)
         {
 
-            var value = (e.Item as OrderListResponse).POCtrlNo.ToString();
             OrdernumberPocRequest objRequest = new OrdernumberPocRequest();
 
-            objRequest.ProductionOrderId = Convert.ToInt64(value);
+            objRequest.ProductionOrderId = (e.Item as OrderListResponse).POCtrlNo;
             objRequest.OrganizationDetail = Org_Detail;
-            var orderlistresponse = await org.GetOrderDetailByPOCtrlNo(objRequest);
-            App.Current.Properties["OrderDetailByPOCtrlNo"] = orderlistresponse;
+            var orderDetail = await org.GetOrderDetailByPOCtrlNo(objRequest);
+            App.Current.Properties["OrderDetailByPOCtrlNo"] = orderDetail;
             await Navigation.PushAsync(new OrderdetailPage(Currentsearchtype, CurrentOrdertype));
 
 
@@ -96,8 +95,8 @@ namespace TorleTec.View
             OrderconfirmationRequest Objrequest = new OrderconfirmationRequest();
             Objrequest.ShoppingCartId = this.orderlistresponse[0].ShoppingCartId;
             Objrequest.OrgContext = Org_Detail.OrgContext;
-            var orderlistresponse = await org.GetConfirmationHtml(Objrequest);
-            await Navigation.PushAsync(new OrderCnfrmPage(orderlistresponse));
+            var html = await org.GetConfirmationHtml(Objrequest);
+            await Navigation.PushAsync(new OrderCnfrmPage(html));
 
         }
 
@@ -110,9 +109,6 @@ namespace TorleTec.View
         {
             IsEnabled = true;
             var getsalesorder = getSalesOrder(orderlistresponse.ToString());
-            var salesOrders = new Approval_info();
-            salesOrders.Salesorders = getsalesorder.SalesOrderNo;
-            salesOrders.UpdateStatus = status;
             var requestParameters = new RequestApproval_info()
             {
                 UpdateStatus = status,

@@ -39,10 +39,7 @@ namespace TorleTec.View
             {
                 CurrentPage = this
             };
-            Entry myEntry = new Entry();
-            myEntry.SetBinding(BoxView.ColorProperty, new Binding("BackgroundColorProperty", source: this));
             Myindicator.IsRunning = false;
-                        var lbl = new Label { TranslationX = 10, TranslationY = 10 } ;
         }
         void ToolbarClicked(object sender, System.EventArgs e)
         {
@@ -66,23 +63,23 @@ namespace TorleTec.View
                     await DisplayAlert(MpV.Validation_Alert, MpV.Validation_Pass, MpV.Validation_Ok, MpV.Validation_Cancel);
                     return;
                 }
-                TorleTecWebService spentWebService = new TorleTecWebService();
+                TorleTecWebService webService = new TorleTecWebService();
                 Auth_Prop auth_Prop = new Auth_Prop();
                 auth_Prop.UserName = Username.Text;
                 auth_Prop.password = Password.Text;
                 auth_Prop.UseRefreshToken = false;
 
-                Auth_Prop en = await spentWebService.Loginme(auth_Prop);
-                if (string.IsNullOrEmpty(en.error))
+                Auth_Prop result = await webService.Loginme(auth_Prop);
+                if (string.IsNullOrEmpty(result.error))
                 {
                     OrganizationWebService organizationWebService = new OrganizationWebService();
                     await organizationWebService.GetOrganizationdata();
                     OrdersCountResponse response = new OrdersCountResponse();
                     await organizationWebService.GetOrderCounts(response);
-                    Service.NotificationWebService notificationworkservice = new Service.NotificationWebService();
-                    GetMessageListTaskAsync_Response noficationresponse = await notificationworkservice.GetMessageListTaskAsync();
-                    Application.Current.Properties["alerts and news"] = noficationresponse;
-                    organization_info ooorganizationinfo = ((organization_info)Application.Current.Properties["organizationdetails"]);
+                    Service.NotificationWebService notificationService = new Service.NotificationWebService();
+                    GetMessageListTaskAsync_Response notificationResponse = await notificationService.GetMessageListTaskAsync();
+                    Application.Current.Properties["alerts and news"] = notificationResponse;
+                    organization_info organizationInfo = ((organization_info)Application.Current.Properties["organizationdetails"]);
 
                    Application.Current.MainPage = new MainPage();
                     Application.Current.Properties["UserName"] = Username.Text;
@@ -95,7 +92,7 @@ namespace TorleTec.View
 
                 else
                 {
-                    await DisplayAlert("", en.error_description, MpV.Validation_Ok);
+                    await DisplayAlert("", result.error_description, MpV.Validation_Ok);
                     
                 }
             }
@@ -136,7 +133,6 @@ namespace TorleTec.View
             if (IsCurrentlyLogin())
             {
                 Auth_Prop auth_Prop = (Auth_Prop)Application.Current.Properties["authorizationdata"];
-                Auth_Prop authObj = new Auth_Prop();
 
                 Auth_Prop responseObj = new Auth_Prop
                 {
@@ -161,7 +157,7 @@ namespace TorleTec.View
             }
         }
 
-        async void PassowordHint_Clicked(object sender, EventArgs e)
+        async void PasswordHint_Clicked(object sender, EventArgs e)
         {
             try
             {
@@ -173,16 +169,16 @@ namespace TorleTec.View
                     return;
                 }
 
-                TorleTecWebService spentWebService = new TorleTecWebService();
+                TorleTecWebService webService = new TorleTecWebService();
                 Auth_Prop auth_Prop = new Auth_Prop();
                 auth_Prop.UserName = Username.Text;
 
-                Auth_Prop en = await spentWebService.PasswordHint(auth_Prop);
+                Auth_Prop result = await webService.PasswordHint(auth_Prop);
 
-                if (string.IsNullOrEmpty(en.error))
+                if (string.IsNullOrEmpty(result.error))
                     await DisplayAlert(MpV.Validation_Alert, MpV.Validation_PasswordHint, MpV.Validation_Ok, MpV.Validation_Cancel);
                 else
-                    await DisplayAlert(en.error, en.error_description, MpV.Validation_Ok);
+                    await DisplayAlert(result.error, result.error_description, MpV.Validation_Ok);
             }
             catch (Exception )
             {

@@ -48,7 +48,7 @@ namespace TorleTec.View
             foreach (Column column in orderline.Columns)
             {
 
-                orderlinecolumn.Add(column.Field.ToLower().ToString(), column.Title.ToString());
+                orderlinecolumn.Add(column.Field.ToLower(), column.Title.ToString());
             }
 
             try
@@ -62,7 +62,7 @@ namespace TorleTec.View
                     {
                         foreach (KeyValuePair<string, object> column in orderlinecolumn)
                         {
-                            if (column.Key.ToString() == ordertest.Key.ToString())
+                            if (column.Key == ordertest.Key)
                             {
                                 string value = salesorderlist[column.Key];
                                 string title = orderlinecolumn[column.Key].ToString();
@@ -124,7 +124,7 @@ namespace TorleTec.View
             };
 
 
-            var iteamDetails = new StackLayout
+            var itemDetails = new StackLayout
             {
                 BackgroundColor = Color.White,
                 Children =
@@ -134,7 +134,7 @@ namespace TorleTec.View
                 }
             };
 
-            Content = iteamDetails;
+            Content = itemDetails;
         }
     }
 }

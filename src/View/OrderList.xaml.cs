@@ -30,10 +30,6 @@ namespace TorleTec.View
         public OrderList(string currentsearch, int currentOrdertype)
         {
 
-            var orderConfirmationText = MpV.OrderList_Orderconfirmation;
-            var orderNumberText = MpV.OrderList_Ordernumber;
-            var orderListText = MpV.Orderlist;
-
             InitializeComponent();
             CurrentOrdertype = currentOrdertype;
             Currentsearchtype = currentsearch;
@@ -108,9 +104,8 @@ namespace TorleTec.View
         }
         private async void Order_Details(object sender, ItemTappedEventArgs e)
         {
-            string PO_Ctrl_Number = (e.Item as OrderListResponse).POCtrlNo.ToString();
             OrdernumberPocRequest ONPRequest = new OrdernumberPocRequest();
-            ONPRequest.ProductionOrderId = Convert.ToInt64(PO_Ctrl_Number);
+            ONPRequest.ProductionOrderId = (e.Item as OrderListResponse).POCtrlNo;
             ONPRequest.OrganizationDetail = Org_Detail;
              OrdernumberPocResponse ONPResponse = await org.GetOrderDetailByPOCtrlNo(ONPRequest);
             App.Current.Properties["OrderDetailByPOCtrlNo"] = ONPResponse;
@@ -121,8 +116,8 @@ namespace TorleTec.View
            OrderconfirmationRequest cfm = new OrderconfirmationRequest();
             cfm.ShoppingCartId = orderlistresponse[0].ShoppingCartId;
             cfm.OrgContext = Org_Detail.OrgContext;
-            String sss = await org.GetConfirmationHtml(cfm);
-            await Navigation.PushAsync(new OrderCnfrmPage(sss));
+            String html = await org.GetConfirmationHtml(cfm);
+            await Navigation.PushAsync(new OrderCnfrmPage(html));
          }
     }
 }

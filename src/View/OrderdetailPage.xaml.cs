@@ -53,22 +53,6 @@ namespace TorleTec.View
                 orderName.IsVisible = false;
             }
             OrderdetailResponse();
-            string lblOrderdetails = MpV.Orderdetail;
-            string lblorderstatus = MpV.Orderdetail_Status;
-            string lblshoppingcart = MpV.OrderDetail_ShoppingCart;
-            string lblorderno = MpV.OrderDetail_OrderNumer;
-            string lblotify = MpV.OrderDetail_NotifyMe;
-            string lblsalesorder = MpV.OrderDetail_SalesOrder;
-            string lblverdorref = MpV.OrderDetail_VendorRef;
-            string lblestimated = MpV.OrderDetail_Esatimated;
-            string lblconfirmation = MpV.Orderdetail_Orderconfirmation;
-            string lblshipdate = MpV.OrderDetail_ShipDate;
-            string lblcutnumber = MpV.OrderDetail_Cutmunber;
-            string lblbill = MpV.OrderDetail_bill;
-            string lblship = MpV.OrderDetail_ship;
-            string lblinq = MpV.OrderDetail_inquiry;
-            string lblsend = MpV.OrderDetail_send;
-            string lbldetail = MpV.OrderDetail_detail;
             if (OrderDetailByPOCtrlNo.MobileOrderDetail.OrderedBy == "")
             {
                 footerdata.IsVisible = false;
@@ -96,8 +80,8 @@ namespace TorleTec.View
             OrderNumber.Text = OrderDetailByPOCtrlNo.MobileOrderDetail.OrderNumber;
             salesOrderNumber.Text = OrderDetailByPOCtrlNo.MobileOrderDetail.SalesOrderNumber;
             vendorrefNumber.Text = OrderDetailByPOCtrlNo.MobileOrderDetail.VendorRef;
-            EstimatedShipDate.Text = Convert.ToDateTime(estimatedshipdate).ToString("MMM dd,yyyy");
-            shipdate.Text = Convert.ToDateTime(shipdatehours).ToString("MMM dd,yyyy");
+            EstimatedShipDate.Text = estimatedshipdate.ToString("MMM dd,yyyy");
+            shipdate.Text = shipdatehours.ToString("MMM dd,yyyy");
             Cutnumber.Text = OrderDetailByPOCtrlNo.MobileOrderDetail.CutNumber;
             Name.Text= OrderDetailByPOCtrlNo.MobileOrderDetail.BillingAddress.Name;
             Contact.Text = OrderDetailByPOCtrlNo.MobileOrderDetail.BillingAddress.Contact;
