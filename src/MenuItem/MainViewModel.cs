@@ -9,28 +9,19 @@ namespace TorleTec.MenuItem
         private TorleTec.ViewModels.MainPageViewModel MpV = new TorleTec.ViewModels.MainPageViewModel();
         public MainViewModel()
         {
-            string Q1 = MpV.FAQ_QustOne;
-            string Q2 = MpV.FAQ_QuestTwo;
-            string Q3 = MpV.FAQ_QustThree;
-            string Q4 = MpV.FAQ_QustFour;
-            string Q5 = MpV.FAQ_QustFive;
-            string Q6 = MpV.FAQ_QustSix;
-            string Q7 = MpV.FAQ_QustSeven;
-            string Q8 = MpV.FAQ_QustEight;
-            string Q9 = MpV.FAQ_QustNine;
             FAQ_Title = MpV.FAQ_Title;
             FAQ_HeaderContent = MpV.FAQ_HeaderContent;           
             Products = new ObservableCollection<Products>
                 {
-                    new Products { Title = Q1, Id = "1", Isvisible = false, Icon = "add.png"},
-                    new Products { Title = Q2, Id = "2", Isvisible = false, Icon = "add.png" },
-                    new Products { Title = Q3, Id = "3", Isvisible = false, Icon = "add.png" },
-                    new Products { Title = Q4, Id = "4", Isvisible = false, Icon = "add.png" },
-                    new Products { Title = Q5, Id = "5", Isvisible = false, Icon = "add.png" },
-                    new Products { Title = Q6, Id = "6", Isvisible = false, Icon = "add.png" },
-                    new Products { Title = Q7, Id = "7", Isvisible = false, Icon = "add.png" },
-                    new Products { Title = Q8, Id = "8", Isvisible = false, Icon = "add.png" },
-                    new Products { Title = Q9, Id = "9", Isvisible = false, Icon = "add.png" }
+                    new Products { Title = MpV.FAQ_QustOne, Id = "1", Isvisible = false, Icon = "add.png"},
+                    new Products { Title = MpV.FAQ_QuestTwo, Id = "2", Isvisible = false, Icon = "add.png" },
+                    new Products { Title = MpV.FAQ_QustThree, Id = "3", Isvisible = false, Icon = "add.png" },
+                    new Products { Title = MpV.FAQ_QustFour, Id = "4", Isvisible = false, Icon = "add.png" },
+                    new Products { Title = MpV.FAQ_QustFive, Id = "5", Isvisible = false, Icon = "add.png" },
+                    new Products { Title = MpV.FAQ_QustSix, Id = "6", Isvisible = false, Icon = "add.png" },
+                    new Products { Title = MpV.FAQ_QustSeven, Id = "7", Isvisible = false, Icon = "add.png" },
+                    new Products { Title = MpV.FAQ_QustEight, Id = "8", Isvisible = false, Icon = "add.png" },
+                    new Products { Title = MpV.FAQ_QustNine, Id = "9", Isvisible = false, Icon = "add.png" }
                  };
         }
         public string FAQ_Title { get; set; }

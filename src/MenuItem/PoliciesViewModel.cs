@@ -7,8 +7,6 @@ namespace TorleTec.MenuItem
         private TorleTec.ViewModels.MainPageViewModel MpV = new TorleTec.ViewModels.MainPageViewModel();
         public PoliciesViewModel()
         {
-            string Privacy = MpV.Policies_Privacy;
-            string Return = MpV.Policies_Return;
             Policy_title = MpV.Policies_title;
             Policies_Contents = MpV.Policies_Contents;
             Products = new ObservableCollection<Products>

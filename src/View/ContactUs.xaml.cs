@@ -16,8 +16,7 @@ namespace TorleTec.View
         public ContactUs()
         {
             InitializeComponent();
-            var Resource = new ContactUs1ViewModel(1);
-            BindingContext = Resource;
+            BindingContext = new ContactUs1ViewModel((int)Location.USA);
         }
 
         async void Email_clicked(object sender, EventArgs e)
@@ -31,76 +30,66 @@ namespace TorleTec.View
             if (item.USA == "usa" && item.Id != "0")
             {
                 item.Contactus_Title = MpV.Contactus_Title;
-                string Contactus_Usa_Answone = MpV.Contactus_Usa_Answone;
                 if (item.Id == "1")
                 {
-                    item.ContactUs1_Content = Contactus_Usa_Answone;
+                    item.ContactUs1_Content = MpV.Contactus_Usa_Answone;
                     item.Icon = "minus.png";
                 }
                 else if (item.Id == "2")
                 {
-                    string Contactus_Usa_Answtwo = MpV.Contactus_Usa_Anstwo;
-                    item.ContactUs1_Content = Contactus_Usa_Answtwo;
+                    item.ContactUs1_Content = MpV.Contactus_Usa_Anstwo;
                     item.Icon = "minus.png";
                 }
                 else
                 {
-                    string Contactus_Usa_Answthree = MpV.Contactus_Usa_Ansthree;
-                    item.ContactUs1_Content = Contactus_Usa_Answthree;
+                    item.ContactUs1_Content = MpV.Contactus_Usa_Ansthree;
                     item.Icon = "minus.png";
                 }
                 (BindingContext as ContactUs1ViewModel)?.ShoworHiddenProducts(item);
             }
             if (item.Asia == "Asia")
             {
-                string Contactus_Asia_Answone = MpV.Contactus_Asia_Answone;
-                string Contactus_Asia_Answtwo = MpV.Contactus_Asia_Answtwo;
                 if (item.Id == "1")
                 {
-                    item.ContactUs1_Content = Contactus_Asia_Answone;
+                    item.ContactUs1_Content = MpV.Contactus_Asia_Answone;
                     item.Icon = "minus.png";
                 }
                 else if (item.Id == "2")
                 {
-                    item.ContactUs1_Content = Contactus_Asia_Answtwo;
+                    item.ContactUs1_Content = MpV.Contactus_Asia_Answtwo;
                     item.Icon = "minus.png";
                 }
                 (BindingContext as ContactUs1ViewModel)?.ShoworHiddenProducts(item);
             }
             if (item.Europe == "Europe")
             {
-                string Contactus_Europe_Answone = MpV.Contactus_Europe_Anstone;
-                string Contactus_Europe_Answtwo = MpV.Contactus_Europe_Answtwo;
-                string Contactus_Europe_Answthree = MpV.Contactus_Europe_Answthree;
-                string Contactus_Europe_Answfour = MpV.Contactus_Europe_Answfour;
                 if (item.Id == "1")
                 {
-                    item.ContactUs1_Content = Contactus_Europe_Answone;
+                    item.ContactUs1_Content = MpV.Contactus_Europe_Anstone;
                     item.Icon = "minus.png";
                 }
                 else if (item.Id == "2")
                 {
-                    item.ContactUs1_Content = Contactus_Europe_Answtwo;
+                    item.ContactUs1_Content = MpV.Contactus_Europe_Answtwo;
                     item.Icon = "minus.png";
                 }
                 else if (item.Id == "3")
                 {
-                    item.ContactUs1_Content = Contactus_Europe_Answthree;
+                    item.ContactUs1_Content = MpV.Contactus_Europe_Answthree;
                     item.Icon = "minus.png";
                 }
                 else if (item.Id == "4")
                 {
-                    item.ContactUs1_Content = Contactus_Europe_Answfour;
+                    item.ContactUs1_Content = MpV.Contactus_Europe_Answfour;
                     item.Icon = "minus.png";
                 }
                 (BindingContext as ContactUs1ViewModel)?.ShoworHiddenProducts(item);
             }
             if (item.Austraila == "Australia")
             {
-                string Contactus_Austraila_Answone = MpV.Contactus_Austraila_Answone;
                 if (item.Id == "1")
                 {
-                    item.ContactUs1_Content = Contactus_Austraila_Answone;
+                    item.ContactUs1_Content = MpV.Contactus_Austraila_Answone;
                     item.Icon = "minus.png";
                 }
                 (BindingContext as ContactUs1ViewModel)?.ShoworHiddenProducts(item);
@@ -122,32 +111,28 @@ namespace TorleTec.View
             ResetBtnColor();
             btn_India.BackgroundColor = Color.FromHex("#d52b1e");
             btn_India.TextColor = Color.FromHex("#ffffff");
-            var Resource = new ContactUs1ViewModel(1);
-            BindingContext = Resource;
+            BindingContext = new ContactUs1ViewModel((int)Location.USA);
         }
         void EuropeClicked(System.Object sender, EventArgs e)
         {
             ResetBtnColor();
             btn_Europe.BackgroundColor = Color.FromHex("#d52b1e");
             btn_Europe.TextColor = Color.FromHex("#ffffff");
-            var Resource = new ContactUs1ViewModel(4);
-            BindingContext = Resource;
+            BindingContext = new ContactUs1ViewModel((int)Location.EUROPE);
         }
         void AsiaClicked(System.Object sender, EventArgs e)
         {
             ResetBtnColor();
             btn_Asia.BackgroundColor = Color.FromHex("#d52b1e");
             btn_Asia.TextColor = Color.FromHex("#ffffff");
-            var Resource = new ContactUs1ViewModel(2);
-            BindingContext = Resource;
+            BindingContext = new ContactUs1ViewModel((int)Location.ASIA);
         }
         void AustraliaClicked(System.Object sender, EventArgs e)
         {
             ResetBtnColor();
             btn_Australia.BackgroundColor = Color.FromHex("#d52b1e");
             btn_Australia.TextColor = Color.FromHex("#ffffff");
-            var Resource = new ContactUs1ViewModel(3);
-            BindingContext = Resource;
+            BindingContext = new ContactUs1ViewModel((int)Location.AUSTRALIA);
         }
     }
 }

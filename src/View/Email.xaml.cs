@@ -83,12 +83,12 @@ namespace TorleTec.View
             {
                 var webService = new TorleTecWebService();
                 
-                    organization_info _ogn_info = (organization_info)Application.Current.Properties["organizationdetails"];
+                    organization_info organizationInfo = (organization_info)Application.Current.Properties["organizationdetails"];
                 Write_Email model = new Write_Email()
                 {
-                    Name = _ogn_info.UserName,
-                    WEmail = _ogn_info.Address.Email,
-                    Organization= _ogn_info.Address.OrganizationId.ToString(),
+                    Name = organizationInfo.UserName,
+                    WEmail = organizationInfo.Address.Email,
+                    Organization= organizationInfo.Address.OrganizationId.ToString(),
                     OrderNumber=this.OrderNumber.Text,
                     Message=this.Message.Text
                 };

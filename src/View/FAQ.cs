@@ -37,61 +37,51 @@ namespace TorleTec.View
         {
             TorleTec.MenuItem.Products current = e.Item as TorleTec.MenuItem.Products;
 
-            string Answr_1 = MpV.FAQ_AnswrOne;
-            var item = e.Item;
             // Example: tapping the item with Id "3" sets its Policies_Content to
             // MpV.FAQ_AnswrThree and its Icon to minus.png.
             if (current.Id == "1")
             {
-                current.Policies_Content = Answr_1;
+                current.Policies_Content = MpV.FAQ_AnswrOne;
                 current.Icon = @"minus.png";
             }
            else if (current.Id == "2")
             {
-                string Answr_2 = MpV.FAQ_AnswrTwo;
-                current.Policies_Content = Answr_2;
+                current.Policies_Content = MpV.FAQ_AnswrTwo;
                 current.Icon = @"minus.png";
             }
             else if (current.Id == "3")
             {
-                string Answr_3 = MpV.FAQ_AnswrThree;
-                current.Policies_Content = Answr_3;
+                current.Policies_Content = MpV.FAQ_AnswrThree;
                 current.Icon = @"minus.png";
             }
             else if (current.Id == "4")
             {
-                string Answr_4 = MpV.FAQ_AnswrFour;
-                current.Policies_Content = Answr_4;
+                current.Policies_Content = MpV.FAQ_AnswrFour;
                 current.Icon = @"minus.png";
             }
             else if (current.Id == "5")
             {
-                string Answr_5 = MpV.FAQ_AnswrFive;
-                current.Policies_Content = Answr_5;
+                current.Policies_Content = MpV.FAQ_AnswrFive;
                 current.Icon = @"minus.png";
             }
             else if (current.Id == "6")
             {
-                string Answr_6 = MpV.FAQ_AnswrSix;
-                current.Policies_Content = Answr_6;
+                current.Policies_Content = MpV.FAQ_AnswrSix;
                 current.Icon = @"minus.png";
             }
             else if (current.Id == "7")
             {
-                string Answr_7 = MpV.FAQ_AnswrSeven;
-                current.Policies_Content = Answr_7;
+                current.Policies_Content = MpV.FAQ_AnswrSeven;
                 current.Icon = @"minus.png";
             }
             else if (current.Id == "8")
             {
-                string Answr_8 = MpV.FAQ_AnswrEight;
-                current.Policies_Content = Answr_8;
+                current.Policies_Content = MpV.FAQ_AnswrEight;
                 current.Icon = @"minus.png";
             }
             else if (current.Id == "9")
             {
-                string Answr_9 = MpV.FAQ_AnswrNine;
-                current.Policies_Content = Answr_9;
+                current.Policies_Content = MpV.FAQ_AnswrNine;
                 current.Icon = @"minus.png";
             }
             (this.BindingContext as MenuItem.MainViewModel)?.ShoworHiddenProducts(current);

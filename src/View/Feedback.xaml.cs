@@ -25,9 +25,6 @@ namespace TorleTec.View
         public Feedback()
         {
             InitializeComponent();
-
-            String EntryPlaceholder = MpV.Feedback_Entry;
-            String buttontext7 = MpV.Feedback_button;
         }
         private async void SendFeedback(object sender, EventArgs e)
         {

@@ -31,17 +31,17 @@ namespace TorleTec.View
                 else
                 {
                     var service = new TorleTecWebService();
-                    var en = new Auth_Prop();
-                    en.UserName = username;
-                    en.email = Email.Text;
-                    en = await service.ResetPassword(en);
-                    if (string.IsNullOrEmpty(en.error))
+                    var account = new Auth_Prop();
+                    account.UserName = username;
+                    account.email = Email.Text;
+                    account = await service.ResetPassword(account);
+                    if (string.IsNullOrEmpty(account.error))
                     {
                         await Navigation.PushAsync(new Login());
                     }
                     else
                     {
-                        await DisplayAlert(en.error, en.error_description, "OK");
+                        await DisplayAlert(account.error, account.error_description, "OK");
                     }
                 }
                 
