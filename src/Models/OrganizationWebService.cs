@@ -38,7 +38,6 @@ namespace TorleTec.Models
             try
             {
                 organization_info deserializedModel = null;
-                string token = "";                
                 DeviceInfo deviceinfo = (DeviceInfo)Application.Current.Properties["deviceinfo"];
                 Auth_Prop authData = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
@@ -58,8 +57,7 @@ namespace TorleTec.Models
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/OrganizationDetail") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/OrganizationDetail";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                token = authData.AccessToken;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 // The status code isn't checked: an error reply's body goes to the deserializer
                 // like any other, and whatever it yields, or the exception it throws, decides the
@@ -94,7 +92,6 @@ namespace TorleTec.Models
             try
             {
 
-                string token = "";
                 
                 organization_info org_Defaults = (organization_info)Application.Current.Properties["organizationdetails"];
                
@@ -105,8 +102,7 @@ namespace TorleTec.Models
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderList") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderList";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                token = authData.AccessToken;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
@@ -135,7 +131,6 @@ namespace TorleTec.Models
             try
             {
 
-                string token = "";
                
                 organization_info org_Defaults = (organization_info)Application.Current.Properties["organizationdetails"];
                 
@@ -146,8 +141,7 @@ namespace TorleTec.Models
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderDetailByPOCtrlNo") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderDetailByPOCtrlNo";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                token = authData.AccessToken;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
@@ -171,7 +165,6 @@ namespace TorleTec.Models
             try
             {
 
-                string token = "";
                 Auth_Prop authData = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
                 var json = JsonConvert.SerializeObject(orderlist);
@@ -179,8 +172,7 @@ namespace TorleTec.Models
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderSummary") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderSummary";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                token = authData.AccessToken;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
@@ -204,7 +196,6 @@ namespace TorleTec.Models
             try
             {
 
-                string token = "";
                 DeviceInfo deviceinfo = (DeviceInfo)Application.Current.Properties["deviceinfo"];
                 Auth_Prop authData = (Auth_Prop)Application.Current.Properties["authorizationdata"];
                 organization_info org_Defaults = (organization_info)Application.Current.Properties["organizationdetails"];
@@ -214,8 +205,7 @@ namespace TorleTec.Models
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderLine") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderLine";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                token = authData.AccessToken;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
@@ -241,7 +231,6 @@ namespace TorleTec.Models
             try
             {
 
-                string token = "";
                 DeviceInfo deviceinfo = (DeviceInfo)Application.Current.Properties["deviceinfo"];
                 Auth_Prop authData = (Auth_Prop)Application.Current.Properties["authorizationdata"];
                 organization_info org_Defaults = (organization_info)Application.Current.Properties["organizationdetails"];
@@ -251,8 +240,7 @@ namespace TorleTec.Models
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetConfirmationHtml") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetConfirmationHtml";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                token = authData.AccessToken;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;              
@@ -274,7 +262,6 @@ namespace TorleTec.Models
         {
             try
             {
-                string token = "";
                 Auth_Prop authData = (Auth_Prop)Application.Current.Properties["authorizationdata"];
                 organization_info org_Defaults = (organization_info)Application.Current.Properties["organizationdetails"];
 
@@ -297,10 +284,9 @@ namespace TorleTec.Models
                 // Accept is set through a collection initializer here instead of Add, with the
                 // same effect on the request.
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderCounts"), DefaultRequestHeaders = { Accept = { new MediaTypeWithQualityHeaderValue("application/json") } } };
-                token = authData.AccessToken;
 
                 var URL = Constants.RestUrl + "webapi/api/core/MobileApp/GetOrderCounts";
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;
@@ -322,7 +308,6 @@ namespace TorleTec.Models
         {
             try
             {
-                string token = "";
                
                 organization_info org_Defaults = (organization_info)Application.Current.Properties["organizationdetails"];
                 
@@ -333,8 +318,7 @@ namespace TorleTec.Models
                 using var httpClient = new HttpClient { BaseAddress = new Uri(Constants.RestUrl + "webapi/api/core/MobileApp/UpdateApproveOrderStatus") };
                 string URL = Constants.RestUrl + "webapi/api/core/MobileApp/UpdateApproveOrderStatus";
                 httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-                token = authData.AccessToken;
-                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", authData.AccessToken);
                 StringContent queryString = new StringContent(json, Encoding.UTF8, "application/json");
                 using var response = await httpClient.PostAsync(URL, queryString);
                 var result = response.Content.ReadAsStringAsync().Result;

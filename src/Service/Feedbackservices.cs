@@ -50,24 +50,16 @@ namespace TorleTec.Service
         {
             try
             {
-                var Feedbackdata = new FeedbackRequest();
-                Feedbackdata.Message = data.Message;
-                Feedbackdata.UserId = data.UserId;
-                Feedbackdata.version = data.version;
-                Feedbackdata.webpage = data.webpage;
-                string accesToken = "";
-
-                var json = JsonConvert.SerializeObject(Feedbackdata);
+                var json = JsonConvert.SerializeObject(data);
 
                 // Webpage, version and message are escaped, so "a&b" becomes "a%26b"; the user id
                 // is inserted as it is.
                 var uri = string.Format("{0}webapi/api/core/MobileApp/SendFeedback?webpage={1}&version={2}&comment={3}&userId={4}", Constants.RestUrl, Uri.EscapeDataString(data.webpage ?? ""), Uri.EscapeDataString(data.version ?? ""), Uri.EscapeDataString(data.Message ?? ""), data.UserId);
                 // Authorization is replaced on each call.
-                accesToken = authprop.AccessToken;
-                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authprop.AccessToken);
 
-                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
-                var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
+                using var response = await client.PostAsync(uri, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                var resultstr = response.Content.ReadAsStringAsync().Result;
                 return resultstr;
             }
             catch (Exception ex)
@@ -82,18 +74,16 @@ namespace TorleTec.Service
         {
             try
             {
-                string accesToken = "";
 
                 // Serializing a bare string gives a JSON string literal, so hi is sent as "hi"
                 // with the quotes.
                 var json = JsonConvert.SerializeObject(Comment);
 
                 var uri = string.Format("{0}webapi/api/core/MobileApp/SendFeedback?webpage={1}&version={2}&comment={3}&userId={4}", Constants.RestUrl, "","", Uri.EscapeDataString(Comment ?? ""), data.UserId);
-                accesToken = authprop.AccessToken;
-                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authprop.AccessToken);
 
-                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
-                var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
+                using var response = await client.PostAsync(uri, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                var resultstr = response.Content.ReadAsStringAsync().Result;
                 return resultstr;
             }
             catch (Exception ex)

@@ -30,7 +30,6 @@ namespace TorleTec.Service
             {
 
 
-                string accesToken = "";
                 DeviceInfo deviceInfo = (DeviceInfo)Application.Current.Properties["deviceinfo"];
                 Auth_Prop authProperty = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
@@ -44,11 +43,10 @@ namespace TorleTec.Service
                 };
                 var uri = string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/GetUserNotificationSettings");
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                accesToken = authProperty.AccessToken;
                 // The token is read at call time, so a token stored after login is picked up
                 // without recreating the service.
-                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
-                using var response = await client.PostAsync(uri.ToString(), new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authProperty.AccessToken);
+                using var response = await client.PostAsync(uri, new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
                 var result = response.Content.ReadAsStringAsync().Result;
 
                 // A body of [] yields an empty list and a body of null yields null; an error body
@@ -79,7 +77,6 @@ namespace TorleTec.Service
         {
             try
             {
-                string accesToken = "";
                 Auth_Prop authProperty = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
                 var organization = (organization_info)Application.Current.Properties["organizationdetails"];
@@ -100,10 +97,9 @@ namespace TorleTec.Service
                 };
                 var uri = string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/GetMessagesForInboxByUserId");
                 clienttoken.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                accesToken = authProperty.AccessToken;
-                clienttoken.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+                clienttoken.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authProperty.AccessToken);
 
-                using var responsetoken = await clienttoken.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var responsetoken = await clienttoken.PostAsync(uri, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = responsetoken.Content.ReadAsStringAsync().Result;
 
                 return Newtonsoft.Json.JsonConvert.DeserializeObject<List<GetMessagesResponse>>(resultstr);
@@ -165,7 +161,6 @@ namespace TorleTec.Service
         {
             try
             {
-                string accesToken = "";
                 Auth_Prop authProperty = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
                 var organization = (organization_info)Application.Current.Properties["organizationdetails"];
@@ -179,11 +174,10 @@ namespace TorleTec.Service
                 };
                 var uri = string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/UpdateNotification");
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                accesToken = authProperty.AccessToken;
-                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authProperty.AccessToken);
 
-                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
-                var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
+                using var response = await client.PostAsync(uri, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                var resultstr = response.Content.ReadAsStringAsync().Result;
                 return resultstr;
 
             }
@@ -203,7 +197,6 @@ namespace TorleTec.Service
         {
             try
             {
-                string accesToken = "";
                 Auth_Prop authProperty = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
                 var organization = (organization_info)Application.Current.Properties["organizationdetails"];
@@ -220,12 +213,11 @@ namespace TorleTec.Service
                 };
                 var uri = string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/UpdatePushNotificationMessageQueue");
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                accesToken = authProperty.AccessToken;
-                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authProperty.AccessToken);
 
                 // The response is awaited so that any failure lands in the catch below; its body
                 // is read and then discarded.
-                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                using var response = await client.PostAsync(uri, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
                 var resultstr = response.Content.ReadAsStringAsync().Result;
                 return;
 
@@ -245,7 +237,6 @@ namespace TorleTec.Service
         {
             try
             {
-                string accesToken = "";
                 Auth_Prop authProperty = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
                 var organization = (organization_info)Application.Current.Properties["organizationdetails"];
@@ -257,11 +248,10 @@ namespace TorleTec.Service
                 };
                 var uri = string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/Notification/UpdateMessageStatusWithMarkAll");
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                accesToken = authProperty.AccessToken;
-                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authProperty.AccessToken);
 
-                using var response = await client.PostAsync(uri.ToString(), new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
-                var resultstr = response.Content.ReadAsStringAsync().Result.ToString();
+                using var response = await client.PostAsync(uri, new StringContent(json, System.Text.Encoding.UTF8, "application/json"));
+                var resultstr = response.Content.ReadAsStringAsync().Result;
                 return resultstr;
 
             }
@@ -280,7 +270,6 @@ namespace TorleTec.Service
         {
             try
             {
-                string accesToken = "";
                 Auth_Prop authProperty = (Auth_Prop)Application.Current.Properties["authorizationdata"];
 
                 var requestBody = JsonConvert.SerializeObject((organization_info)Application.Current.Properties["organizationdetails"]);
@@ -291,9 +280,8 @@ namespace TorleTec.Service
                 };
                 var uri = string.Format("{0}{1}", Constants.RestUrl, "webapi/api/core/MobileApp/GetMessageListTaskAsync");
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/json"));
-                accesToken = authProperty.AccessToken;
-                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accesToken);
-                using var response = await client.PostAsync(uri.ToString(), new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
+                client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authProperty.AccessToken);
+                using var response = await client.PostAsync(uri, new StringContent(requestBody, System.Text.Encoding.UTF8, "application/json"));
                 var result = response.Content.ReadAsStringAsync().Result;
 
                 // A body of null gives a null result just as a failure does.
