@@ -49,7 +49,7 @@ namespace TorleTec
             MainPage = new NavigationPage(new SplashPage());
         }
 
-        protected override async void OnStart()
+        protected override void OnStart()
         {
             new MainPage();
         }

@@ -24,7 +24,7 @@ namespace TorleTec.View
             await Navigation.PushAsync(new Email());
             this.BackgroundColor = Color.White;
         }
-        void ContactUs1_Tabbed(System.Object sender, ItemTappedEventArgs e)
+        void ContactUs1_Tapped(System.Object sender, ItemTappedEventArgs e)
         {
             Products item = e.Item as Products;
             if (item.USA == "usa" && item.Id != "0")

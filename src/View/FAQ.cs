@@ -33,7 +33,7 @@ namespace TorleTec.View
         /// Ids "1" to "9" map to MpV's nine FAQ_Answr properties. Any other Id leaves text and icon
         /// unchanged, but the item is still passed to ShoworHiddenProducts.
         /// </summary>
-        private void ListViewItem_Tabbed(object sender, ItemTappedEventArgs e)
+        private void ListViewItem_Tapped(object sender, ItemTappedEventArgs e)
         {
             TorleTec.MenuItem.Products current = e.Item as TorleTec.MenuItem.Products;
 

@@ -57,14 +57,14 @@ namespace TorleTec.View
                 {
 
                     fieldValues.Add(new FieldValue { Title = "Position: " + ord.__position.ToString(), Values = "Quantity: " + ord.__adjustedquantity, LabelColor = "#d52b1e", Backgroundcolor = "#e9e9e9" });
-                    Dictionary<string, string> salesorderlist = JsonConvert.DeserializeObject<Dictionary<string, string>>(JsonConvert.SerializeObject(ord));
-                    foreach (KeyValuePair<string, string> ordertest in salesorderlist)
+                    Dictionary<string, string> lineFields = JsonConvert.DeserializeObject<Dictionary<string, string>>(JsonConvert.SerializeObject(ord));
+                    foreach (KeyValuePair<string, string> field in lineFields)
                     {
                         foreach (KeyValuePair<string, object> column in orderlinecolumn)
                         {
-                            if (column.Key == ordertest.Key)
+                            if (column.Key == field.Key)
                             {
-                                string value = salesorderlist[column.Key];
+                                string value = lineFields[column.Key];
                                 string title = orderlinecolumn[column.Key].ToString();
                                 fieldValues.Add(new FieldValue { Title = title, Values = value, LabelColor = "#000000", Backgroundcolor = "#e9e9e9" });
 

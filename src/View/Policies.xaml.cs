@@ -28,7 +28,7 @@ namespace TorleTec.View
         private MainPageViewModel MpV;
         // Hide or Show the Collapsible 
 
-        private void ListViewItem_Tabbed(object sender, ItemTappedEventArgs e)
+        private void ListViewItem_Tapped(object sender, ItemTappedEventArgs e)
         {
             var Item = e.Item as Products; 
             if (Item.Id != "0")

@@ -9,7 +9,7 @@ namespace TorleTec.ViewModels
             Padding = 5;
             HeightRequest = 50;
 
-            // This is the Dumb View across which view modelthe's properties appear.
+            // This is the dumb view across which the view model's properties appear.
             var dateLabel = new Label
             {
                 HorizontalTextAlignment = TextAlignment.Start,
